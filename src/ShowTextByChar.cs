@@ -1,0 +1,47 @@
+using UnityEngine;
+using System.Collections;
+using UnityEngine.UI;
+
+/// <summary>
+/// Types a string into a Text one character per frame.
+/// </summary>
+public class ShowTextByChar : MonoBehaviour 
+{
+	public Text theText;
+	public string prevText;
+	private string storedString;
+	private bool doingText;
+	
+	// Use this for initialization
+	void Start () 
+	{
+	
+	}
+	
+	// Update is called once per frame
+	void Update () 
+	{
+	}
+	
+	IEnumerator GoText ()
+	{
+		Debug.Log("DOING TEXT");
+
+		doingText = true;
+
+		// The text must end up exactly equal to storedString. If the Text already held other
+		// content, it never does, and the loop keeps appending.
+		while(theText.text != storedString)
+		{
+			for(int i = 0; i  < storedString.Length;i++)
+			{
+				theText.text += storedString[i];
+				yield return null;
+			}
+		}
+		
+		Debug.Log("STOPPED DOING TEXT");
+
+		doingText = false;
+	}
+}

@@ -1,0 +1,16 @@
+using UnityEngine;
+
+/// <summary>
+/// Holds no state or behaviour of its own.
+/// </summary>
+public class StandsManager : MonoBehaviour {
+
+	// Use this for initialization
+	void Start () {
+	}
+	
+	// Update is called once per frame
+	void Update () {
+	}
+
+}
