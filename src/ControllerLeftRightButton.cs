@@ -17,7 +17,7 @@ public class ControllerLeftRightButton : MonoBehaviour {
 	public Navigation nav;
 
     public bool changeCapturedHighlightColor;
-    public Color highlight = Colors.Yellow;
+    public Color highlight = Color.yellow;
     private Color defaultHighlight;
 
     void Start ()

@@ -16,7 +16,7 @@ public class ControllerSliderSupport : MonoBehaviour {
 	public Navigation nav;
 
     public bool changeCapturedHighlightColor;
-    public Color highlight = Colors.Yellow;
+    public Color highlight = Color.yellow;
     private Color defaultHighlight;
 
     void Start ()

@@ -12,7 +12,7 @@ public class LifetimeStats : MonoBehaviour {
 	IEnumerator Start () {
 		yield return new WaitForSeconds (2f);
 
-		if(mother.GetGameMode() == Mother.GameMode.LeaguePlay)
+		if(mother.GetGameMode() == GameMode.LeaguePlay)
 		{
 			// With 8 teams per league and 3 leagues this compares against position 23, the highest
 			// index.

@@ -133,7 +133,7 @@ public class ObjectTackleController : MonoBehaviour
 				}
 				else
 				{
-					controller.mother.tackleGrabIdentifier.Failed(background: false);
+					controller.mother.tackleGrabIdentifier.Failed(DidNotComplete: false);
 					EndTackleBT();
 				}
 			}
@@ -307,14 +307,14 @@ public class ObjectTackleController : MonoBehaviour
 			controller.mother.cinematics.Stop();
 			chargingTackle = false;
 			controller.mother.bulletTimeManager.TryEndBulletTime(controller, "Tackle");
-			controller.tackleBar.setInUse(aInUse: false);
+			controller.tackleBar.setInUse(b: false);
 		}
 		else if (controller.mother.gameStateMgr.currentGameState != GameState.Gameplay)
 		{
 			controller.mother.cinematics.Stop();
 			chargingTackle = false;
 			controller.mother.bulletTimeManager.TryEndBulletTime(controller, "Tackle");
-			controller.tackleBar.setInUse(aInUse: false);
+			controller.tackleBar.setInUse(b: false);
 		}
 		else
 		{
@@ -355,7 +355,7 @@ public class ObjectTackleController : MonoBehaviour
 				return;
 			}
 			controller.tackleBar.SetAmount(TackleStrength / TackleMeterMultiplier);
-			controller.tackleBar.setInUse(aInUse: true);
+			controller.tackleBar.setInUse(b: true);
 			if (!controller.mother.cinematics.IsPlaying)
 			{
 				controller.mother.DoCinematicFocus(controller.ourTransform, 0.1f, -1f, 1.3f);
@@ -444,7 +444,7 @@ public class ObjectTackleController : MonoBehaviour
 			controller.mother.bulletTimeManager.TryEndBulletTime(controller, "Tackle");
 		}
 		controller.MoveVector = Vector2.zero;
-		controller.tackleBar.setInUse(aInUse: false);
+		controller.tackleBar.setInUse(b: false);
 		TackleStrength = 0f;
 		controller.mother.cinematics.Stop();
 		chargeTime = 0f;

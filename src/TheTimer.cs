@@ -1,5 +1,6 @@
 using TMPro;
 using UnityEngine;
+using HalfState = GameStateManager.HalfState;
 
 /// <summary>
 /// Counts match time in game minutes. The 30-minute mark ends the first half and 60 ends the

@@ -1,0 +1,8 @@
+/// <summary>
+/// Whether the music manager's track is playing.
+/// </summary>
+public enum MusicState
+{
+    Stopped,
+    Playing
+}

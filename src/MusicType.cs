@@ -1,0 +1,8 @@
+/// <summary>
+/// Menu music plays at full level; in-game music eases down.
+/// </summary>
+public enum MusicType
+{
+    Menu,
+    InGame
+}

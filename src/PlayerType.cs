@@ -1,0 +1,8 @@
+/// <summary>
+/// A player's role.
+/// </summary>
+public enum PlayerType
+{
+    Striker,
+    Goalie
+}
