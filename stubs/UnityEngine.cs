@@ -101,7 +101,7 @@ namespace UnityEngine
             foreach (GameObject go in objects.ToArray()) if (go.transform.parent == null) DestroyNow(go);
             objects.Clear(); components.Clear(); coroutines.Clear(); destroyQueue.Clear(); loadQueue.Clear();
             triggerPairs.Clear(); legacyButtons.Clear(); legacyButtonFrames.Clear();
-            pendingScene = null; QuitRequested = false; CurrentScene = ""; FrameCount = 0;
+            pendingScene = null; QuitRequested = false; CurrentScene = ""; FrameCount = 0; lastInputFrame = -1;
             Time.Reset();
             EventSystem.current = null;
         }
@@ -114,6 +114,22 @@ namespace UnityEngine
             return original;
         }
 
+        /// <summary>Every live GameObject, prefabs and DontDestroyOnLoad objects included, in creation order.</summary>
+        public static List<GameObject> Objects() { return objects.Where(o => !o.destroyed).ToList(); }
+
+        public static bool IsPrefab(GameObject go)
+        {
+            for (Transform t = go.transform; t != null; t = t.parent) if (t.gameObject.isAsset) return true;
+            return false;
+        }
+
+        public static bool IsKept(GameObject go)
+        {
+            Transform t = go.transform;
+            while (t.parent != null) t = t.parent;
+            return t.gameObject.persistent;
+        }
+
         /// <summary>A legacy Input button (such as "Submit") pressed or released by the host.</summary>
         public static void SetLegacyButton(string name, bool down)
         {
@@ -121,7 +137,11 @@ namespace UnityEngine
             if (held[0] == down) return;
             held[0] = down;
             legacyButtonFrames[name][down ? 0 : 1] = FrameCount + 1;
+            lastInputFrame = FrameCount + 1;
         }
+
+        /// <summary>The frame that sees the host's last press or release.</summary>
+        internal static int lastInputFrame = -1;
 
         internal static bool LegacyButtonUp(string name)
         {
@@ -1066,7 +1086,12 @@ namespace UnityEngine
         public static void Log(object message) { EngineLoop.Log?.Invoke(message?.ToString() ?? "Null"); }
         public static void LogWarning(object message) { Log(message); }
         public static void LogError(object message) { EngineLoop.Log?.Invoke("Error: " + message); }
-        public static void LogException(Exception e) { LogError(e); }
+        /// <summary>The exception and where in the scripts it was thrown.</summary>
+        public static void LogException(Exception e)
+        {
+            string at = (e.StackTrace ?? "").Split('\n').FirstOrDefault(l => !l.Contains(" System.")) ?? "";
+            LogError(e.GetType().Name + ": " + e.Message + " " + at.Trim());
+        }
         public static void DrawLine(Vector3 start, Vector3 end, Color color) { }
     }
 
@@ -1496,7 +1521,9 @@ namespace UnityEngine.EventSystems
     public class StandaloneInputModule : BaseInputModule
     {
         public float inputActionsPerSecond = 10;
-        public override bool ShouldActivateModule() { return enabled; }
+
+        /// <summary>Active in a frame that has input (a button pressed or released).</summary>
+        public override bool ShouldActivateModule() { return enabled && EngineLoop.lastInputFrame == EngineLoop.FrameCount; }
     }
 
     /// <summary>Keeps the selected object; the scene's last enabled EventSystem is current.</summary>
@@ -1609,9 +1636,18 @@ namespace UnityEngine.UI
         public bool isOn { get; set; }
     }
 
+    /// <summary>A text field; what is typed also shows in its text component.</summary>
     public class InputField : Selectable
     {
-        public string text { get; set; } = "";
+        string typed = "";
+
+        public Text textComponent;
         public bool isFocused { get; set; }
+
+        public string text
+        {
+            get { return typed; }
+            set { typed = value ?? ""; if (textComponent != null) textComponent.text = typed; }
+        }
     }
 }
