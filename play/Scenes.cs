@@ -20,6 +20,8 @@ public static partial class Scenes
             case "TitleScreen": TitleScreen(); break;
             case "PlayerSetup": PlayerSetup(); break;
             case "Scene_01": Scene01(); break;
+            case "Cutscenes": case "CutscenesDB": Cutscenes(); break;
+            case "Credits": Credits(); break;
             default: throw new ArgumentException("no scene called " + name);
         }
         Kit.Fill();
