@@ -156,6 +156,11 @@ public static class Kit
         if (type.IsArray) return Array.CreateInstance(type.GetElementType(), 0);
         if (typeof(IList).IsAssignableFrom(type) && type.IsGenericType) return Activator.CreateInstance(type);
         if (type == typeof(GameObject)) return Child(owner, name).gameObject;
+        if (typeof(Component).IsAssignableFrom(type) && name.StartsWith("our") && owner.GetComponent(type) != null)
+        {
+            // "our" fields name the object's own parts: its transform, rigidbody or collider.
+            return owner.GetComponent(type);
+        }
         if (type == typeof(Transform)) return Child(owner, name);
         if (type == typeof(RectTransform)) return Ui(name, owner.transform).transform;
         if (typeof(Component).IsAssignableFrom(type))

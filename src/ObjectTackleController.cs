@@ -396,7 +396,7 @@ public class ObjectTackleController : MonoBehaviour
 			// Points the trail sprite along the slide. The 90 on x lays it flat on the pitch.
 			float value = Mathf.Atan2(dir.x, dir.z) * 57.29578f * -1f;
 			currentClippedTackleSprite = Object.Instantiate(clippedTackleFXprefab, base.transform.position, Quaternion.Euler(new Vector3(90f, 0f, value + 90f)));
-			controller.MoveVector = dir;
+			controller.MoveVector = new Vector2(dir.x, dir.z);
 			controller.SetObjectState(ObjectState.Tackling);
 			controller.LookAt(controller.mother.ball.ourTransform.position);
 			skidMark.enableEmission = true;

@@ -5,9 +5,12 @@ using UnityEngine;
 /// </summary>
 public class Spectator : MonoBehaviour
 {
+    public Mother mother;
     public Transform ourTransform;
 
     public void Setup(Mother m)
     {
+        mother = m;
+        ourTransform = transform;
     }
 }

@@ -2,16 +2,64 @@ using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
-/// Makes team profiles and keeps the career's teams.
+/// Makes team profiles and keeps the career's teams. GenerateByFloat takes an ineptitude: 0 gives
+/// the best skills, 1 the worst.
 /// </summary>
 public class TeamGenerator : MonoBehaviour
 {
     public List<TeamProfile> allTeamProfiles = new List<TeamProfile>();
     public string PlayerTeamName = "";
+    public PlayerNameGenerator nameGenerator;
+
+    // Enough places and player names for the largest team.
+    public int positionsPerTeam = 10;
+    public float skillSpread = 0.15f;
+
+    static readonly string[] places = { "Muckton", "Sludgeford", "Grimbly", "Puddlecombe", "Dampton", "Kettleby", "Soggington", "Boggart", "Wretchley", "Clumpton", "Drizzleby", "Scuffham", "Mudbury", "Thudmoor", "Gravelhurst", "Nettleby", "Crumpley", "Blustow", "Yawnford", "Splodge" };
+    static readonly string[] suffixes = { "Rovers", "Athletic", "Wanderers", "Town", "City", "Albion", "Rangers", "Hotspur", "Thistle", "Argyle" };
 
     public TeamProfile GenerateByFloat(float f)
     {
-        return new TeamProfile();
+        var p = new TeamProfile();
+        string place = places[Random.Range(0, places.Length)];
+        p.TeamName = place + " " + suffixes[Random.Range(0, suffixes.Length)];
+        p.TinyTeamName = place.Substring(0, 3).ToUpper();
+        p.teamColour = ColorHelper.RandomBrightColor();
+
+        p.Aggression = Skill(f);
+        p.Teamplay = Skill(f);
+        p.Spread = Skill(f);
+        p.StrikerResponse = Skill(f);
+        p.BlockerResponse = Skill(f);
+        p.Cool = Skill(f);
+        p.Speed = Skill(f);
+        p.KickStrength = Skill(f);
+        p.Aftertouch = Skill(f);
+        p.Accuracy = Skill(f);
+        p.TacklePossessionSkill = Skill(f);
+        p.TacklePossessionEvade = Skill(f);
+        p.TackleFear = Skill(f);
+        p.BaseMarkResponsiveness = Skill(f);
+        p.Intimidation = Skill(f);
+        p.GoalieRetrieveDist = Skill(f);
+        p.GoalieResponse = Skill(f);
+        p.GoalieSpeedMultiplier = Skill(f);
+        p.GoalieBallFinderSkill = Skill(f);
+        // Ineptitude rises with f where every other value falls.
+        p.GoalieIneptitude = 1 - Skill(f);
+
+        for (int i = 0; i < positionsPerTeam; i++)
+        {
+            // x across the pitch, z back from the centre line toward the team's own goal.
+            p.PlayerPosOffsets.Add(new Vector3(Random.Range(-18f, 18f), 0, Random.Range(6f, 30f)));
+            p.AllPlayerNames.Add(nameGenerator.GenerateName());
+        }
+        return p;
+    }
+
+    float Skill(float ineptitude)
+    {
+        return Mathf.Clamp01(1 - ineptitude + Random.Range(-skillSpread, skillSpread));
     }
 
     public void SaveTeams()

@@ -1025,6 +1025,15 @@ namespace UnityEngine
         public static float Clamp01(float value) { return Clamp(value, 0, 1); }
         public static float Lerp(float a, float b, float t) { return a + (b - a) * Clamp01(t); }
         public static float InverseLerp(float a, float b, float value) { return a == b ? 0 : Clamp01((value - a) / (b - a)); }
+        /// <summary>The shortest difference between two angles in degrees, from -180 to 180.</summary>
+        public static float DeltaAngle(float current, float target)
+        {
+            float d = (target - current) % 360;
+            if (d > 180) d -= 360;
+            if (d < -180) d += 360;
+            return d;
+        }
+
         public static float MoveTowards(float current, float target, float maxDelta) { return Math.Abs(target - current) <= maxDelta ? target : current + Math.Sign(target - current) * maxDelta; }
         public static float Sin(float f) { return (float)Math.Sin(f); }
         public static float Cos(float f) { return (float)Math.Cos(f); }
@@ -1356,7 +1365,7 @@ namespace UnityEngine
         }
     }
 
-    /// <summary>Moves rigidbodies and finds where a trigger overlaps another collider.</summary>
+    /// <summary>Moves rigidbodies, keeps them out of walls, and finds where a trigger overlaps another collider.</summary>
     internal static class Physics
     {
         internal static readonly List<Collider> colliders = new List<Collider>();
@@ -1372,8 +1381,10 @@ namespace UnityEngine
             }
             Collider[] live = colliders.Where(c => !c.destroyed && c.enabled && c.gameObject.activeInHierarchy).ToArray();
             var withBody = new Rigidbody[live.Length];
+            for (int i = 0; i < live.Length; i++) withBody[i] = live[i].attachedRigidbody;
+            Collide(live, withBody);
             var bounds = new Bounds3[live.Length];
-            for (int i = 0; i < live.Length; i++) { withBody[i] = live[i].attachedRigidbody; bounds[i] = live[i].WorldBounds(); }
+            for (int i = 0; i < live.Length; i++) bounds[i] = live[i].WorldBounds();
             foreach (Collider gone in colliders.Except(live).ToArray()) EngineLoop.ForgetTrigger(gone);
             for (int i = 0; i < live.Length; i++)
                 for (int j = i + 1; j < live.Length; j++)
@@ -1386,6 +1397,39 @@ namespace UnityEngine
                     if (a.destroyed || b.destroyed) continue;
                     EngineLoop.Trigger(a, b, overlap);
                 }
+        }
+
+        /// <summary>A moving body's solid collider that overlaps a solid box with no rigidbody (a
+        /// wall) is pushed back out across x or z, and stops moving into it.</summary>
+        static void Collide(Collider[] live, Rigidbody[] withBody)
+        {
+            for (int i = 0; i < live.Length; i++)
+            {
+                Rigidbody rb = withBody[i];
+                if (rb == null || rb.isKinematic || live[i].isTrigger) continue;
+                for (int j = 0; j < live.Length; j++)
+                {
+                    if (withBody[j] != null || live[j].isTrigger || !(live[j] is BoxCollider)) continue;
+                    Bounds3 a = live[i].WorldBounds(), w = live[j].WorldBounds();
+                    if (!a.Overlaps(w)) continue;
+                    float left = a.max.x - w.min.x, right = w.max.x - a.min.x, back = a.max.z - w.min.z, front = w.max.z - a.min.z;
+                    float x = Math.Min(left, right), z = Math.Min(back, front);
+                    Vector3 v = rb.velocity;
+                    if (x < z)
+                    {
+                        float push = left < right ? -left : right;
+                        rb.transform.position += new Vector3(push, 0, 0);
+                        if (v.x * push < 0) v.x = 0;
+                    }
+                    else
+                    {
+                        float push = back < front ? -back : front;
+                        rb.transform.position += new Vector3(0, 0, push);
+                        if (v.z * push < 0) v.z = 0;
+                    }
+                    rb.velocity = v;
+                }
+            }
         }
 
         static bool Overlap(Collider a, Collider b, Bounds3 ba, Bounds3 bb)
