@@ -182,7 +182,11 @@ public class ObjectController : MonoBehaviour
         }
         if (confusion.confusionState == ConfusionState.Confused)
         {
-            objectState = ObjectState.Confused;
+            // A goalie confused by his own dive finishes the dive first.
+            if (objectState != ObjectState.Diving && objectState != ObjectState.DivingLeft && objectState != ObjectState.DiveRecover)
+            {
+                objectState = ObjectState.Confused;
+            }
             return;
         }
         if (objectState == ObjectState.Damaged || objectState == ObjectState.Confused)
