@@ -94,7 +94,7 @@ public class Commands
     }
 
     /// <summary>Follows a path: a scene object (by type or name) or a static class, then fields,
-    /// properties, list indices, components and children.</summary>
+    /// properties, methods without arguments, list indices, components and children.</summary>
     static object Walk(string[] path)
     {
         object on = Root(path[0]);
@@ -122,12 +122,17 @@ public class Commands
     {
         if (on == null) throw new Exception("null before " + seg);
         if (on is IList list && int.TryParse(seg, out int index)) return list[index];
+        if (on is IDictionary dict)
+            foreach (object key in dict.Keys)
+                if (key.ToString() == seg) return dict[key];
         Type type = on as Type ?? on.GetType();
         object instance = on is Type ? null : on;
         PropertyInfo p = Property(type, seg);
         if (p != null) return p.GetValue(instance);
         FieldInfo f = Field(type, seg);
         if (f != null) return f.GetValue(instance);
+        MethodInfo m = type.GetMethod(seg, Any, null, Type.EmptyTypes, null);
+        if (m != null) return m.Invoke(instance, null);
         GameObject go = on as GameObject ?? (on as Component)?.gameObject;
         if (go != null)
         {
@@ -168,6 +173,11 @@ public class Commands
         if (type == typeof(float)) return Number(s);
         if (type == typeof(bool)) return bool.Parse(s);
         if (type.IsEnum) return Enum.Parse(type, s);
+        if (type == typeof(Vector3) || type == typeof(Vector2))
+        {
+            float[] v = s.Trim('(', ')').Split(',').Select(Number).ToArray();
+            return type == typeof(Vector2) ? (object)new Vector2(v[0], v[1]) : new Vector3(v[0], v[1], v[2]);
+        }
         if (typeof(BaseEventData).IsAssignableFrom(type))
         {
             if (Enum.TryParse(s, out MoveDirection dir)) return new AxisEventData(EventSystem.current) { moveDir = dir };

@@ -202,9 +202,15 @@ public class ObjectController : MonoBehaviour
                 Run(1);
                 break;
             case ObjectState.ChargingKick:
+                // A press that ended without a kick (a tap with nothing to pass to, a lost ball)
+                // leaves the charge.
+                bool held = UnderInputControl && mother.inputManager.thisRewiredPlayer.GetButton("Kick");
+                objectState = ballManager.kicking || held ? ObjectState.ChargingKick : ObjectState.Idle;
                 Run(speedWhileCharging);
                 break;
             case ObjectState.ChargingTackle:
+                // A charge cancelled for want of a direction stands the player back up.
+                objectState = tackleController.chargingTackle ? ObjectState.ChargingTackle : ObjectState.Idle;
                 ourRigidbody.velocity = Vector3.zero;
                 break;
         }

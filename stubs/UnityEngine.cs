@@ -72,12 +72,12 @@ namespace UnityEngine
                     if (r is IEnumerator e) mb.StartCoroutine(e);
                 }
             foreach (MonoBehaviour mb in Behaviours())
-                if (mb.started && mb.isActiveAndEnabled) Send(mb, "Update");
+                if (mb.started && mb.update != null && mb.isActiveAndEnabled) Call(mb.update);
             foreach (Coroutine c in coroutines.ToArray())
                 if (!c.done && c.lastStep < FrameCount) c.Step();
             coroutines.RemoveAll(c => c.done);
             foreach (MonoBehaviour mb in Behaviours())
-                if (mb.started && mb.isActiveAndEnabled) Send(mb, "LateUpdate");
+                if (mb.started && mb.lateUpdate != null && mb.isActiveAndEnabled) Call(mb.lateUpdate);
             for (int i = 0; i < destroyQueue.Count; i++)
                 if (destroyQueue[i].Value <= Time.time)
                 {
@@ -99,7 +99,7 @@ namespace UnityEngine
         public static void Reset()
         {
             foreach (GameObject go in objects.ToArray()) if (go.transform.parent == null) DestroyNow(go);
-            objects.Clear(); components.Clear(); coroutines.Clear(); destroyQueue.Clear(); loadQueue.Clear();
+            objects.Clear(); components.Clear(); behaviours.Clear(); coroutines.Clear(); destroyQueue.Clear(); loadQueue.Clear();
             triggerPairs.Clear(); legacyButtons.Clear(); legacyButtonFrames.Clear();
             pendingScene = null; QuitRequested = false; CurrentScene = ""; FrameCount = 0; lastInputFrame = -1;
             Time.Reset();
@@ -148,9 +148,23 @@ namespace UnityEngine
             return legacyButtonFrames.TryGetValue(name, out int[] f) && f[1] == FrameCount;
         }
 
-        static IEnumerable<MonoBehaviour> Behaviours()
+        static readonly List<MonoBehaviour> behaviours = new List<MonoBehaviour>();
+
+        static MonoBehaviour[] Behaviours()
         {
-            return components.OfType<MonoBehaviour>().ToArray();
+            return behaviours.ToArray();
+        }
+
+        static void Call(Action a)
+        {
+            try { a(); }
+            catch (Exception e) { Debug.LogException(e); }
+        }
+
+        static Action Message(MonoBehaviour mb, string name)
+        {
+            MethodInfo m = FindMessage(mb.GetType(), name);
+            return m == null || m.GetParameters().Length > 0 || m.ReturnType != typeof(void) ? null : (Action)Delegate.CreateDelegate(typeof(Action), mb, m);
         }
 
         internal static void Register(GameObject go) { objects.Add(go); }
@@ -160,6 +174,12 @@ namespace UnityEngine
             components.Add(c);
             if (c is Collider col) Physics.colliders.Add(col);
             if (c is Rigidbody rb) Physics.bodies.Add(rb);
+            if (c is MonoBehaviour mb)
+            {
+                behaviours.Add(mb);
+                mb.update = Message(mb, "Update");
+                mb.lateUpdate = Message(mb, "LateUpdate");
+            }
         }
 
         internal static void Arrived(Component c)
@@ -230,6 +250,7 @@ namespace UnityEngine
                 c.destroyed = true;
                 c.gameObject.components.Remove(c);
                 components.Remove(c);
+                if (c is MonoBehaviour gone) behaviours.Remove(gone);
                 if (c is Collider col) Physics.colliders.Remove(col);
                 if (c is Rigidbody rb) Physics.bodies.Remove(rb);
             }
@@ -288,9 +309,11 @@ namespace UnityEngine
                     if (c is MonoBehaviour mb && !mb.destroyed && go.activeInHierarchy && !other.destroyed) Send(mb, message, other);
         }
 
-        internal static void ForgetTrigger(Collider c)
+        /// <summary>A pair whose collider was switched off or destroyed is forgotten without an exit.</summary>
+        internal static void KeepTriggers(Collider[] live)
         {
-            triggerPairs.RemoveWhere(k => (int)(k >> 32) == c.id || (int)(k & 0xffffffff) == c.id);
+            var ids = new HashSet<int>(live.Select(c => c.id));
+            triggerPairs.RemoveWhere(k => !ids.Contains((int)(k >> 32)) || !ids.Contains((int)(k & 0xffffffff)));
         }
     }
 
@@ -411,7 +434,7 @@ namespace UnityEngine
                 foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                 {
                     if (t.Assembly != typeof(Object).Assembly && !Serialized(f)) continue;
-                    if (f.Name == "awake" || f.Name == "started") continue;
+                    if (f.Name == "awake" || f.Name == "started" || f.Name == "update" || f.Name == "lateUpdate") continue;
                     f.SetValue(to, Remap(f.GetValue(from), map, 0));
                 }
         }
@@ -615,6 +638,7 @@ namespace UnityEngine
     public class MonoBehaviour : Behaviour
     {
         internal bool started;
+        internal Action update, lateUpdate;
 
         public Coroutine StartCoroutine(IEnumerator routine) { return StartCoroutine(routine, null); }
 
@@ -1381,11 +1405,10 @@ namespace UnityEngine
             }
             Collider[] live = colliders.Where(c => !c.destroyed && c.enabled && c.gameObject.activeInHierarchy).ToArray();
             var withBody = new Rigidbody[live.Length];
-            for (int i = 0; i < live.Length; i++) withBody[i] = live[i].attachedRigidbody;
-            Collide(live, withBody);
             var bounds = new Bounds3[live.Length];
-            for (int i = 0; i < live.Length; i++) bounds[i] = live[i].WorldBounds();
-            foreach (Collider gone in colliders.Except(live).ToArray()) EngineLoop.ForgetTrigger(gone);
+            for (int i = 0; i < live.Length; i++) { withBody[i] = live[i].attachedRigidbody; bounds[i] = live[i].WorldBounds(); }
+            Collide(live, withBody, bounds);
+            EngineLoop.KeepTriggers(live);
             for (int i = 0; i < live.Length; i++)
                 for (int j = i + 1; j < live.Length; j++)
                 {
@@ -1401,7 +1424,7 @@ namespace UnityEngine
 
         /// <summary>A moving body's solid collider that overlaps a solid box with no rigidbody (a
         /// wall) is pushed back out across x or z, and stops moving into it.</summary>
-        static void Collide(Collider[] live, Rigidbody[] withBody)
+        static void Collide(Collider[] live, Rigidbody[] withBody, Bounds3[] bounds)
         {
             for (int i = 0; i < live.Length; i++)
             {
@@ -1410,7 +1433,7 @@ namespace UnityEngine
                 for (int j = 0; j < live.Length; j++)
                 {
                     if (withBody[j] != null || live[j].isTrigger || !(live[j] is BoxCollider)) continue;
-                    Bounds3 a = live[i].WorldBounds(), w = live[j].WorldBounds();
+                    Bounds3 a = bounds[i], w = bounds[j];
                     if (!a.Overlaps(w)) continue;
                     float left = a.max.x - w.min.x, right = w.max.x - a.min.x, back = a.max.z - w.min.z, front = w.max.z - a.min.z;
                     float x = Math.Min(left, right), z = Math.Min(back, front);
@@ -1428,6 +1451,7 @@ namespace UnityEngine
                         if (v.z * push < 0) v.z = 0;
                     }
                     rb.velocity = v;
+                    bounds[i] = live[i].WorldBounds();
                 }
             }
         }

@@ -1,0 +1,146 @@
+using UnityEngine;
+using Xunit;
+
+public class MatchTests : World
+{
+    /// <summary>Quick play from the title: the menu, then a match up to the end of its kick-off.</summary>
+    static Session QuickPlay(params string[] settings)
+    {
+        Random.InitState(7);
+        var s = new Session("TitleScreen");
+        s.Do("click MainMenu.LoadSceneAs QuickPlay", "wait 0.5");
+        s.Do(settings);
+        s.Do("click QuickPlayMenu.GoQuickPlay", "wait 3.5");
+        return s;
+    }
+
+    [Fact]
+    public void QuickPlayStartsAMatchWithTheMenusSettings()
+    {
+        var s = new Session("TitleScreen");
+        s.Do("click MainMenu.LoadSceneAs QuickPlay", "wait 0.5");
+        Assert.Equal("1", s.Show("QPwarning.CanvasGroup.alpha"));
+        s.Do("click QuickPlayMenu.WarningOk", "set TeamSize.Slider.value 3", "click Weather.OptionCycler.CycleUp", "wait 0.1", "click QuickPlayMenu.GoQuickPlay", "wait 0.5");
+        Assert.Equal("WaitingForKickOff", s.Show("GameStateManager.currentGameState"));
+        Assert.Equal("-3-", s.Show("KickOffUI.theText.text"));
+        s.Do("wait 3");
+        Assert.Equal("Gameplay", s.Show("GameStateManager.currentGameState"));
+        Assert.Equal("3", s.Show("TeamManager.teams.1.players.Count"));
+        Assert.Equal("True", s.Show("WeatherManager.IsRaining"));
+        Assert.Equal("P1U", s.Show("TheScore.Team1.text"));
+    }
+
+    [Fact]
+    public void TheDailyChallengeStartsAMatchWithEverySettingRandomised()
+    {
+        var s = new Session("TitleScreen");
+        s.Do("click MainMenu.LoadSceneAs DailyChallenge", "wait 0.5");
+        Assert.Equal("1", s.Show("DailyCanvas.CanvasGroup.alpha"));
+        s.Do("click DailyPlayMenu.PlayDailyChallenge", "wait 4");
+        Assert.Equal("Gameplay", s.Show("GameStateManager.currentGameState"));
+        float speed = float.Parse(s.Show("TeamManager.OverallGameSpeed"), System.Globalization.CultureInfo.InvariantCulture);
+        Assert.InRange(speed, 0.85f, 1.4f);
+        Assert.Equal("AI United", s.Show("TeamManager.teams.1.ourTeamProfile.TeamName"));
+    }
+
+    [Fact]
+    public void ThePlayerTakesTheBallPassesAndKicksAndControlFollowsTheBall()
+    {
+        var s = QuickPlay();
+        s.Do("axis MoveVertical 1", "wait 0.4", "axis MoveVertical 0");
+        Assert.Equal("P1U 1", s.Show("Ball.ourOwner"));
+        Assert.Equal("True", s.Show("PassingData.theLine.enabled"));
+        string receiver = s.Show("TeamManager.currentControlledPlayer.ballManager.PassCandidate");
+        s.Do("press Kick", "wait 0.1", "release Kick", "wait 2");
+        Assert.Equal(receiver, s.Show("Ball.ourOwner"));
+        Assert.Equal(receiver, s.Show("TeamManager.currentControlledPlayer"));
+
+        s.Do("axis MoveVertical 1", "press Kick", "wait 0.8");
+        Assert.Equal("0.3", s.Show("Time.timeScale"));
+        Assert.Equal("1", s.Show("KickBar.ourCanvasGroup.alpha"));
+        s.Do("release Kick", "wait 0.2");
+        Assert.Equal("null", s.Show("Ball.ourOwner"));
+        Assert.Equal("1", s.Show("TeamManager.teams.0.BigKicks"));
+        Assert.Equal("1", s.Show("Time.timeScale"));
+    }
+
+    [Fact]
+    public void AGoalCountsThreeFromBeyondTheCentreLineAndOneWhenCarriedIn()
+    {
+        var s = QuickPlay();
+        s.Do("axis MoveVertical 1", "wait 0.4", "axis MoveVertical 0",
+             "click TeamManager.teams.0.players.0.ballManager.DisownBall", "set Ball.KickedFrom 0,0,-5", "set Ball.ourTransform.position 0,0,41", "wait 0.1");
+        Assert.Equal("3", s.Show("TeamManager.teams.0.score"));
+        Assert.Equal("3 GOALS!", s.Show("UIManager.GoalText.text"));
+        s.Do("wait 5");
+        Assert.Equal("WaitingForKickOff", s.Show("GameStateManager.currentGameState"));
+
+        s.Do("wait 3", "set TeamManager.teams.1.players.0.aiControl.isDisabled true", "set TeamManager.teams.1.players.0.MoveVector 0,0",
+             "click TeamManager.teams.1.players.0.ballManager.ourBallFinder.OwnBall Ball",
+             "set TeamManager.teams.1.players.0.ourTransform.position 0,0,-40", "click TeamManager.teams.1.players.0.LookAt 0,0,-45", "wait 0.1");
+        Assert.Equal("1", s.Show("TeamManager.teams.1.score"));
+        Assert.Equal("OH NO THE ENEMY HAS DONE", s.Show("UIManager.GoalTextAdditional.text"));
+    }
+
+    [Fact]
+    public void ATackleKnocksTheBallLooseAndTheGrabWindowWinsIt()
+    {
+        var s = QuickPlay("controller joystick");
+        s.Do("set TeamManager.teams.1.players.0.aiControl.isDisabled true",
+             "click TeamManager.teams.1.players.0.ballManager.ourBallFinder.OwnBall Ball",
+             "set TeamManager.teams.1.players.0.ourTransform.position 0,0,10",
+             "set TeamManager.currentControlledPlayer.ourTransform.position 0,0,2", "wait 0.1",
+             "press Tackle", "wait 0.05", "axis MoveVertical 1", "wait 0.9", "release Tackle", "wait 0.02", "axis MoveVertical 0", "wait 0.35");
+        Assert.Equal("null", s.Show("Ball.ourOwner"));
+        Assert.Equal("True", s.Show("TackleGrabIdentifier.isInZone"));
+        Assert.Equal("1", s.Show("TeamManager.teams.0.Tackles"));
+        s.Do("press Tackle", "wait 0.05", "release Tackle", "wait 0.1");
+        Assert.Equal("P1U 1", s.Show("Ball.ourOwner"));
+        Assert.Contains("LovelyTackle", AchievementManager.unlocked);
+    }
+
+    [Fact]
+    public void PauseStopsTheMatchAndOffersTheWayBackToTheTitle()
+    {
+        var s = QuickPlay();
+        s.Do("press Pause", "wait 0.1", "release Pause");
+        string clock = s.Show("TheTimer.theText.text");
+        s.Do("wait 2");
+        Assert.Equal(clock, s.Show("TheTimer.theText.text"));
+        Assert.Equal("ReturnToTitle", s.Show("EventSystem.currentSelectedGameObject"));
+        s.Do("press Pause", "wait 0.1", "release Pause", "wait 1");
+        Assert.NotEqual(clock, s.Show("TheTimer.theText.text"));
+        s.Do("click PauseManager.ShowQuitSure", "click PauseManager.ReturnToTitle", "wait 0.1");
+        Assert.EndsWith("scene TitleScreen", s.Output.Trim());
+    }
+
+    [Fact]
+    public void HalfTimeChangesEndsAndFullTimeShowsTheScorecard()
+    {
+        var s = QuickPlay();
+        s.Do("set TheTimer.timer 1799", "wait 0.5");
+        Assert.Equal("HalfTime", s.Show("GameStateManager.currentGameState"));
+        s.Do("wait 6.5");
+        Assert.Equal("1", s.Show("Goal0.Goal.ourTeam"));
+        Assert.Equal("Gameplay", s.Show("GameStateManager.currentGameState"));
+        s.Do("set TheTimer.timer 3599", "wait 2.5");
+        Assert.Equal("1", s.Show("FinalScorecard.ourCanvasGroup.alpha"));
+        Assert.StartsWith("P1U <size=+20>0 - 0", s.Show("FinalScorecard.theScores.text"));
+        s.Do("press Kick", "wait 0.1");
+        Assert.EndsWith("scene Scene_01", s.Output.Trim());
+    }
+
+    [Fact]
+    public void DeathBallGivesTheMatchItsLook()
+    {
+        ES2.Save(SkinMode.DeathBall, "SaveData.txt?tag=SkinMode");
+        var s = new Session("TitleScreen");
+        s.Do("click MainMenu.LoadSceneAs QuickPlay", "wait 0.5", "click QuickPlayMenu.GoQuickPlay", "wait 0.5");
+        Assert.Equal("-III-", s.Show("KickOffUI.theText.text"));
+        Assert.Equal("DEATH TIME", s.Show("SkinManager.extraTimeText.text"));
+        Assert.StartsWith("SpeedballMetal", s.Show("PitchManager.ourSprite.spriteName"));
+        Assert.Equal("SetDBHelmet", s.Show("TeamManager.teams.0.players.0.bodyHolder.allAnims.0.state.tracks.10.animationName"));
+        s.Do("wait 3");
+        Assert.Equal("ENGAGE", s.Show("KickOffUI.theText.text"));
+    }
+}
