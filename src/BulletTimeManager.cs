@@ -49,16 +49,17 @@ public class BulletTimeManager : MonoBehaviour
         Apply();
     }
 
+    /// <summary>
+    /// Once time runs again after a pause, it runs at the scale of what is slowed now, even if
+    /// that ended during the pause.
+    /// </summary>
     void Update()
     {
         if (beatCount > 0)
         {
             beatCount -= Time.unscaledDeltaTime;
-            if (beatCount <= 0)
-            {
-                Apply();
-            }
         }
+        Apply();
     }
 
     /// <summary>
