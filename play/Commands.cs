@@ -168,6 +168,7 @@ public class Commands
         if (type == typeof(float)) return Number(s);
         if (type == typeof(bool)) return bool.Parse(s);
         if (type.IsEnum) return Enum.Parse(type, s);
+        if (type == typeof(Vector3)) { float[] v = s.Split(',').Select(Number).ToArray(); return new Vector3(v[0], v[1], v[2]); }
         if (typeof(BaseEventData).IsAssignableFrom(type))
         {
             if (Enum.TryParse(s, out MoveDirection dir)) return new AxisEventData(EventSystem.current) { moveDir = dir };

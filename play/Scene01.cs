@@ -93,6 +93,7 @@ public static partial class Scenes
         training.tackleBar = teams.tackleBar;
         Kit.Add<FadeManager>("FadeManager");
         Kit.Add<TextMessage>("TextMessage", canvas);
+        LeagueFrontEnd();
     }
 
     /// <summary>

@@ -93,9 +93,8 @@ public class Stand : MonoBehaviour {
         if (!late) {
             if (mother.gameStateMgr.currentGameState != GameState.FrontEnd) { 
                 if (mother.GetGameMode() == GameMode.Season) {
-                    // Team index 1 is treated as the player's team, and league position 0 means
-                    // top of the table.
-                    if (mother.teamManager.teams[1].ourTeamProfile.currentPosInLeague == 0) {//if player currently leading, swap ads
+                    // The player's team, where league position 0 means top of the table.
+                    if (mother.teamManager.teams[mother.teamManager.playerTeam].ourTeamProfile.currentPosInLeague == 0) {//if player currently leading, swap ads
                         leftAds.SetSprite("Ad_left_finalMatch");
                         rightAds.SetSprite("Ad_right_finalMatch");
 

@@ -20,6 +20,40 @@ public class TeamGenerator : MonoBehaviour
 
     public TeamProfile GenerateByFloat(float f)
     {
+        return Generate(f, positionsPerTeam);
+    }
+
+    /// <summary>
+    /// A new career: teamCount teams, the better the higher they start, and the player's team from
+    /// what setup saved at the bottom. Each of the name generator's names is given out once, so
+    /// only the player's team, whose men are named on screen, draws names.
+    /// </summary>
+    public void GenerateCareer(int teamCount)
+    {
+        allTeamProfiles.Clear();
+        for (int pos = 0; pos < teamCount - 1; pos++)
+        {
+            TeamProfile t;
+            do
+            {
+                t = Generate((float)pos / teamCount, 0);
+            } while (allTeamProfiles.Exists(other => other.TeamName == t.TeamName));
+            t.currentPosInLeague = pos;
+            allTeamProfiles.Add(t);
+        }
+
+        TeamProfile p = Generate(ES2.Load<float>("SaveData.txt?tag=Difficulty"), positionsPerTeam);
+        p.TeamName = PlayerTeamName;
+        p.TinyTeamName = PlayerTeamName.Substring(0, 3).ToUpper();
+        p.teamColour = ES2.Load<Color>("SaveData.txt?tag=PlayerTeamColour");
+        p.AllPlayerNames[0] = ES2.Load<string>("SaveData.txt?tag=StarStrikerName");
+        p.currentPosInLeague = teamCount - 1;
+        allTeamProfiles.Add(p);
+        SaveTeams();
+    }
+
+    TeamProfile Generate(float f, int names)
+    {
         var p = new TeamProfile();
         string place = places[Random.Range(0, places.Length)];
         p.TeamName = place + " " + suffixes[Random.Range(0, suffixes.Length)];
@@ -52,6 +86,9 @@ public class TeamGenerator : MonoBehaviour
         {
             // x across the pitch, z back from the centre line toward the team's own goal.
             p.PlayerPosOffsets.Add(new Vector3(Random.Range(-18f, 18f), 0, Random.Range(6f, 30f)));
+        }
+        for (int i = 0; i < names; i++)
+        {
             p.AllPlayerNames.Add(nameGenerator.GenerateName());
         }
         return p;
@@ -64,5 +101,6 @@ public class TeamGenerator : MonoBehaviour
 
     public void SaveTeams()
     {
+        ES2.Save(allTeamProfiles, "TeamProfiles.txt?tag=Teams");
     }
 }
