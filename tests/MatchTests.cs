@@ -14,6 +14,13 @@ public class MatchTests : World
         return s;
     }
 
+    /// <summary>Stops a man's AI and stands him at a spot, facing another.</summary>
+    static string[] Stand(string man, string at, string facing)
+    {
+        string m = "TeamManager.teams." + man;
+        return new[] { "set " + m + ".aiControl.isDisabled true", "set " + m + ".MoveVector 0,0", "set " + m + ".ourTransform.position " + at, "click " + m + ".LookAt " + facing };
+    }
+
     [Fact]
     public void QuickPlayStartsAMatchWithTheMenusSettings()
     {
@@ -47,13 +54,14 @@ public class MatchTests : World
     public void ThePlayerTakesTheBallPassesAndKicksAndControlFollowsTheBall()
     {
         var s = QuickPlay();
+        s.Do(Stand("0.players.1", "0,0,12", "0,0,0"));
         s.Do("axis MoveVertical 1", "wait 0.4", "axis MoveVertical 0");
         Assert.Equal("P1U 1", s.Show("Ball.ourOwner"));
         Assert.Equal("True", s.Show("PassingData.theLine.enabled"));
-        string receiver = s.Show("TeamManager.currentControlledPlayer.ballManager.PassCandidate");
-        s.Do("press Kick", "wait 0.1", "release Kick", "wait 2");
-        Assert.Equal(receiver, s.Show("Ball.ourOwner"));
-        Assert.Equal(receiver, s.Show("TeamManager.currentControlledPlayer"));
+        Assert.Equal("P1U 2", s.Show("TeamManager.currentControlledPlayer.ballManager.PassCandidate"));
+        s.Do("press Kick", "wait 0.1", "release Kick", "wait 1");
+        Assert.Equal("P1U 2", s.Show("Ball.ourOwner"));
+        Assert.Equal("P1U 2", s.Show("TeamManager.currentControlledPlayer"));
 
         s.Do("axis MoveVertical 1", "press Kick", "wait 0.8");
         Assert.Equal("0.3", s.Show("Time.timeScale"));
@@ -75,9 +83,9 @@ public class MatchTests : World
         s.Do("wait 5");
         Assert.Equal("WaitingForKickOff", s.Show("GameStateManager.currentGameState"));
 
-        s.Do("wait 3", "set TeamManager.teams.1.players.0.aiControl.isDisabled true", "set TeamManager.teams.1.players.0.MoveVector 0,0",
-             "click TeamManager.teams.1.players.0.ballManager.ourBallFinder.OwnBall Ball",
-             "set TeamManager.teams.1.players.0.ourTransform.position 0,0,-40", "click TeamManager.teams.1.players.0.LookAt 0,0,-45", "wait 0.1");
+        s.Do("wait 3");
+        s.Do(Stand("1.players.0", "0,0,-40", "0,0,-45"));
+        s.Do("click TeamManager.teams.1.players.0.ballManager.ourBallFinder.OwnBall Ball", "wait 0.1");
         Assert.Equal("1", s.Show("TeamManager.teams.1.score"));
         Assert.Equal("OH NO THE ENEMY HAS DONE", s.Show("UIManager.GoalTextAdditional.text"));
     }
@@ -86,9 +94,8 @@ public class MatchTests : World
     public void ATackleKnocksTheBallLooseAndTheGrabWindowWinsIt()
     {
         var s = QuickPlay("controller joystick");
-        s.Do("set TeamManager.teams.1.players.0.aiControl.isDisabled true",
-             "click TeamManager.teams.1.players.0.ballManager.ourBallFinder.OwnBall Ball",
-             "set TeamManager.teams.1.players.0.ourTransform.position 0,0,10",
+        s.Do(Stand("1.players.0", "0,0,10", "0,0,0"));
+        s.Do("click TeamManager.teams.1.players.0.ballManager.ourBallFinder.OwnBall Ball",
              "set TeamManager.currentControlledPlayer.ourTransform.position 0,0,2", "wait 0.1",
              "press Tackle", "wait 0.05", "axis MoveVertical 1", "wait 0.9", "release Tackle", "wait 0.02", "axis MoveVertical 0", "wait 0.35");
         Assert.Equal("null", s.Show("Ball.ourOwner"));
