@@ -91,8 +91,7 @@ public static partial class Scenes
         training.playerPrefab = teams.playerPrefab;
         training.kickBar = teams.kickBar;
         training.tackleBar = teams.tackleBar;
-        Kit.Add<FadeManager>("FadeManager");
-        Kit.Add<TextMessage>("TextMessage", canvas);
+        Training(training, canvas);
     }
 
     /// <summary>

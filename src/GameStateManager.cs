@@ -40,6 +40,12 @@ public class GameStateManager : MonoBehaviour
         {
             currentGameState = GameState.Menu;
         }
+
+        // The tutorial opens in place of a menu.
+        if (mother.IsTraining())
+        {
+            mother.trainingManager.GoTraining();
+        }
     }
 
     public void SetGameState(GameState s)

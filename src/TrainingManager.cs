@@ -134,7 +134,9 @@ public class TrainingManager : MonoBehaviour
             return;
         }
 
-		if(TextUp)
+		// Counts only while the popup has time stopped, not in the second after it closes, so a
+		// press then (in slow motion that second is longer than one real second) closes nothing.
+		if(TextUp && Time.timeScale == 0f)
 		{
 			if(closeWait < 1f)
 			{
@@ -625,6 +627,8 @@ public class TrainingManager : MonoBehaviour
 "Okay that's quite enough of that. While it's important for a KICKMAN to show off as much as possible so everyone knows how AMAZING he is, there are limits you know." +
 "\nTackling is an advanced technique for TOP KICKMEN only.");
 		enemyMan.gameObject.SetActive(false);
+		// As at the end of Dashing: the next lesson's popup would otherwise replace this one at once.
+		yield return new WaitForSeconds(1f);
 		phase = TrainingPhase.Dashing;
 
 	}
