@@ -124,7 +124,8 @@ public static partial class Scenes
         Kit.Add<CurrentPlayerOffscreen>("CurrentPlayerOffscreen", canvas);
         Kit.Add<PlayerHighlight>("PlayerHighlight");
         Kit.Add<PassingData>("PassingData", canvas);
-        Kit.Add<TackleGrabIdentifier>("TackleGrabIdentifier", canvas);
+        // The tackle ring shrinks from the size SwitchOff gives it.
+        Kit.Add<TackleGrabIdentifier>("TackleGrabIdentifier", canvas).transform.localScale = new Vector3(6, 6, 1);
 
         PauseManager pause = Kit.Add<PauseManager>("PauseManager");
         pause.pausedTextCanvasGroup = Kit.Group("PausedCanvas", canvas, false);

@@ -97,10 +97,11 @@ public class MatchTests : World
         s.Do(Stand("1.players.0", "0,0,10", "0,0,0"));
         s.Do("click TeamManager.teams.1.players.0.ballManager.ourBallFinder.OwnBall Ball",
              "set TeamManager.currentControlledPlayer.ourTransform.position 0,0,2", "wait 0.1",
-             "press Tackle", "wait 0.05", "axis MoveVertical 1", "wait 0.9", "release Tackle", "wait 0.02", "axis MoveVertical 0", "wait 0.35");
+             "press Tackle", "wait 0.05", "axis MoveVertical 1", "wait 0.9", "release Tackle", "wait 0.02", "axis MoveVertical 0", "wait 0.3");
         Assert.Equal("null", s.Show("Ball.ourOwner"));
-        Assert.Equal("True", s.Show("TackleGrabIdentifier.isInZone"));
         Assert.Equal("1", s.Show("TeamManager.teams.0.Tackles"));
+        // The ring shrinks in real time until the grab window opens.
+        for (int i = 0; i < 40 && s.Show("TackleGrabIdentifier.isInZone") == "False"; i++) s.Do("wait 0.05");
         s.Do("press Tackle", "wait 0.05", "release Tackle", "wait 0.1");
         Assert.Equal("P1U 1", s.Show("Ball.ourOwner"));
         Assert.Contains("LovelyTackle", AchievementManager.unlocked);
