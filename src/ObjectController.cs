@@ -155,7 +155,8 @@ public class ObjectController : MonoBehaviour
     {
         if (UnderInputControl)
         {
-            bool canMove = mother.gameStateMgr.currentGameState == GameState.Gameplay;
+            // A penalty taker may aim (and run up) before he kicks.
+            bool canMove = mother.gameStateMgr.currentGameState == GameState.Gameplay || mother.gameStateMgr.currentGameState == GameState.Penalty_waitingForInput && ballManager.ourBall != null;
             MoveVector = canMove ? new Vector2(mother.inputManager.GetHorizontalValue(), mother.inputManager.GetVerticalValue()) : Vector2.zero;
         }
 
@@ -213,7 +214,8 @@ public class ObjectController : MonoBehaviour
     readonly List<ObjectController> tackled = new List<ObjectController>();
 
     /// <summary>
-    /// A sliding tackle damages each other player it hits, once a slide.
+    /// A sliding tackle damages each other player it hits, once a slide; an enemy without the ball
+    /// gets his team a penalty.
     /// </summary>
     void TackleHits()
     {
@@ -226,6 +228,11 @@ public class ObjectController : MonoBehaviour
             }
             tackled.Add(other);
             other.ourHealth.Damage(ourRigidbody.velocity);
+            // Hitting an enemy who does not hold the ball is a foul.
+            if (other.ourTeam != ourTeam && other.ballManager.ourBall == null)
+            {
+                mother.gameStateMgr.AwardPenalty(other.ourTeam);
+            }
         }
     }
 

@@ -94,7 +94,8 @@ public class OffsideManager : MonoBehaviour {
     void CheckForOffsides(){
 
         foreach (Team t in mother.teamManager.teams){
-            foreach (ObjectController o in t.players){
+            // A copy, as a red card takes the man off the list.
+            foreach (ObjectController o in t.players.ToArray()){
 
                     if (o.ourPlayerType != PlayerType.Goalie)
                     //check for any other players in the trigger (at the time of the event spawning)
@@ -148,6 +149,8 @@ public class OffsideManager : MonoBehaviour {
         // Cleared on close so the next zone starts with an empty sensor list.
         if (on == false)
         { ourSensor.collidersInTrigger.Clear(); }
+        // The zone only senses while open, so whoever is in it when it opens is listed again.
+        ourSensor.GetComponent<Collider>().enabled = on;
 
         isActive = on;
 
