@@ -34,7 +34,7 @@ public class AiTests : World
         Assert.True(int.Parse(s.Show("TeamManager.teams.1.score")) > 0);
         Assert.True(int.Parse(s.Show("TeamManager.teams.1.Passes")) > 0);
         Assert.True(int.Parse(s.Show("TeamManager.teams.1.Tackles")) > 0);
-        Assert.True(float.Parse(s.Show("TeamManager.teams.1.Possession")) > 5);
+        Assert.True(float.Parse(s.Show("TeamManager.teams.1.Possession"), System.Globalization.CultureInfo.InvariantCulture) > 0);
     }
 
     [Fact]

@@ -54,7 +54,9 @@ public class MatchTests : World
     public void ThePlayerTakesTheBallPassesAndKicksAndControlFollowsTheBall()
     {
         var s = QuickPlay();
-        s.Do(Stand("0.players.1", "0,0,12", "0,0,0"));
+        // The CPU team stands where it is, so the pass is not cut out.
+        for (int i = 0; i < 5; i++) s.Do("set TeamManager.teams.1.players." + i + ".aiControl.isDisabled true", "set TeamManager.teams.1.players." + i + ".MoveVector 0,0");
+        s.Do(Stand("0.players.1", "8,0,12", "0,0,0"));
         s.Do("axis MoveVertical 1", "wait 0.4", "axis MoveVertical 0");
         Assert.Equal("P1U 1", s.Show("Ball.ourOwner"));
         Assert.Equal("True", s.Show("PassingData.theLine.enabled"));
