@@ -60,7 +60,7 @@ public class GameStateManager : MonoBehaviour
 
     void Update()
     {
-        if (mother.IsTraining() || busy)
+        if (mother.IsTraining())
         {
             return;
         }
@@ -75,10 +75,12 @@ public class GameStateManager : MonoBehaviour
             return;
         }
 
-        // TheTimer moves the half on and stops the clock; each change is handled once.
+        // TheTimer moves the half on and stops the clock; each change is handled once, and the
+        // restart after a goal scored just before it gives way.
         if (halfState != handledHalf)
         {
             handledHalf = halfState;
+            StopAllCoroutines();
             if (halfState == HalfState.SecondHalf)
             {
                 StartCoroutine(HalfTime());
@@ -90,7 +92,7 @@ public class GameStateManager : MonoBehaviour
                 finalScorecard.Show(true);
             }
         }
-        else if (currentGameState == GameState.GoalScored)
+        else if (!busy && currentGameState == GameState.GoalScored)
         {
             StartCoroutine(AfterGoal());
         }
