@@ -148,7 +148,8 @@ public static partial class Scenes
         menu.MatchLength = Kit.PadSlider("MatchLength", c, 10, 25, 15);
         menu.Team1Skill = Kit.PadSlider("Team1Skill", c, 0, 1, 0.5f);
         menu.Team2Skill = Kit.PadSlider("Team2Skill", c, 0, 1, 0.5f);
-        menu.TeamSize = Kit.PadSlider("TeamSize", c, 2, 7, 5, true);
+        // 2 to 8 men: the pad's step, a tenth of the range (0.6), rounds to one man either way.
+        menu.TeamSize = Kit.PadSlider("TeamSize", c, 2, 8, 5, true);
         menu.GameSpeed = Kit.PadSlider("GameSpeed", c, 0.85f, 1.4f, 1);
         menu.BallWeight = Kit.PadSlider("BallWeight", c, 0.1f, 1, 0.5f);
         menu.turfCycler = Cycler("Turf", c, 5);

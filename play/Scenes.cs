@@ -140,12 +140,13 @@ public static partial class Scenes
         sound.soundvolume = Kit.PadSlider("SoundVolume", opt, 0, 1, 1);
         InputMenu input = Kit.Add<InputMenu>("InputMenu", opt);
         input.cmap = Kit.Add<Rewired.UI.ControlMapper.ControlMapper>("ControlMapper", opt);
+        Kit.Button("MapperDone", input.cmap.transform, () => input.Open(false));
         Kit.Column(options, resolution, gfx.fullscreenToggle,
             Kit.Button("ApplyGraphics", opt, gfx.ApplyChanges),
             sound.musicVolume, sound.soundvolume,
             Kit.Button("ApplySound", opt, sound.ApplyChanges),
             Kit.Button("Controls", opt, () => input.Open(true)),
-            Kit.Button("Back", opt, () => menu.CloseMenu(options)));
+            Kit.Button("Back", opt, () => { menu.CloseMenu(options); menu.OpenMenuOnly(menu.MainCanvas); }));
 
         MenuAudioManager menuAudio = Kit.Add<MenuAudioManager>("MenuAudioManager", canvas.transform);
         menuAudio.group = menu.MainCanvas;
@@ -167,7 +168,7 @@ public static partial class Scenes
         names.theInputField.textComponent = names.inputText;
         names.TeamsPerLeagueSlider = Kit.PadSlider("TeamsPerLeague", canvas.transform, 4, 10, 8, true);
         names.MatchLengthSlider = Kit.PadSlider("MatchLength", canvas.transform, 10, 25, 15);
-        names.DifficultySlider = Kit.PadSlider("Difficulty", canvas.transform, 0, 4, 2, true);
+        names.DifficultySlider = Kit.PadSlider("Difficulty", canvas.transform, 0, 4, 2);
         names.confirmGroup = Kit.Group("ConfirmCanvas", canvas.transform, true);
         names.confirmGroup.interactable = false;
         names.confirmGroup.blocksRaycasts = false;

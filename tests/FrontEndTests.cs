@@ -108,4 +108,47 @@ public class FrontEndTests : World
         s.Do("click MusicVolume.ControllerSliderSupport.ReattachNav");
         Assert.Equal("SoundVolume", s.Show("MusicVolume.Slider.navigation.selectOnDown"));
     }
+
+    [Fact]
+    public void OptionsBackReopensTheMainMenuWithItsSelection()
+    {
+        var s = new Session("TitleScreen");
+        s.Do("click EventSystem.SetSelectedGameObject Options", "click Options.Button.onClick.Invoke", "click Back.Button.onClick.Invoke");
+        Assert.Equal("0", s.Show("OptionsCanvas.CanvasGroup.alpha"));
+        Assert.Equal("1", s.Show("Title.mainMenuGroup.alpha"));
+        Assert.Equal("True", s.Show("Title.mainMenuGroup.interactable"));
+        Assert.Equal("Options", s.Show("EventSystem.currentSelectedGameObject"));
+    }
+
+    [Fact]
+    public void TheControlMapperOpenedFromOptionsClosesWithItsDone()
+    {
+        var s = new Session("TitleScreen");
+        s.Do("click Controls.Button.onClick.Invoke");
+        Assert.Equal("True", s.Show("ControlMapper.isOpen"));
+        s.Do("click MapperDone.Button.onClick.Invoke");
+        Assert.Equal("False", s.Show("ControlMapper.isOpen"));
+    }
+
+    [Fact]
+    public void ThePadStepsDifficultyAndTeamSizeAcrossTheirRanges()
+    {
+        var s = new Session("PlayerSetup");
+        s.Do("click Difficulty.ControllerSliderSupport.ToggleCapture", "click Difficulty.ControllerSliderSupport.Test Right");
+        Assert.Equal("2.4", s.Show("Difficulty.Slider.value"));
+
+        EngineLoop.Reset();
+        var q = new Session("TitleScreen");
+        q.Do("click MainMenu.LoadSceneAs QuickPlay", "wait 0.1", "click TeamSize.ControllerSliderSupport.ToggleCapture");
+        string Press(string dir, int times)
+        {
+            for (int i = 0; i < times; i++) q.Do("click TeamSize.ControllerSliderSupport.Test " + dir);
+            q.Do("wait 0.1");
+            return q.Show("TeamManager.playersPerTeam");
+        }
+        Assert.Equal("6", Press("Right", 1));
+        Assert.Equal("8", Press("Right", 3));
+        Assert.Equal("7", Press("Left", 1));
+        Assert.Equal("2", Press("Left", 6));
+    }
 }
