@@ -41,30 +41,22 @@ public class AiTests : World
     public void AManHoldingTheBallInTheOffsideZoneWhenItClosesIsSentOff()
     {
         var s = Match();
-        // The kicker stands on the halfway line, so in the zone whichever side it opens on.
+        // The kicker stands on the halfway line, so in the zone whichever side it opens on, as does a
+        // CPU man without the ball; both were in it before it opened, after an earlier zone closed.
         s.Do("axis MoveVertical 1", "wait 0.2", "axis MoveVertical 0");
         ObjectController kicker = Man(0, 0);
         Assert.Same(kicker, Object.FindObjectOfType<Ball>().ourOwner);
+        s.Do("click OffsideManager.SetActive true", "wait 0.1", "click OffsideManager.SetActive false", "wait 0.1");
+        Place(Man(1, 1), 0, 5);
         s.Do("click OffsideManager.SetActive true", "wait 0.1", "set OffsideManager.timer 0.1", "wait 0.2");
         Assert.Contains("RED CARD: P1U 1", s.Output);
+        Assert.DoesNotContain("RED CARD: CPU", s.Output);
         Assert.DoesNotContain("Exception", s.Output);
         Assert.DoesNotContain(kicker, Teams.teams[0].players);
         Assert.DoesNotContain(kicker, ObjectController.all);
         Assert.Null(Object.FindObjectOfType<Ball>().ourOwner);
         Assert.Equal(s.Show("PitchManager.SentOffPlayersPos.position"), Commands.Text(kicker.ourTransform.position));
         Assert.Equal("False", s.Show("OffsideManager.isActive"));
-    }
-
-    [Fact]
-    public void TheZoneCatchesMenWhoWereInItBeforeItOpenedButNotMenWithoutTheBall()
-    {
-        var s = Match();
-        s.Do("axis MoveVertical 1", "wait 0.2", "axis MoveVertical 0");
-        s.Do("click OffsideManager.SetActive true", "wait 0.1", "click OffsideManager.SetActive false", "wait 0.1");
-        Place(Man(1, 1), 0, 5);
-        s.Do("click OffsideManager.SetActive true", "wait 0.1", "set OffsideManager.timer 0.1", "wait 0.2");
-        Assert.Contains("RED CARD: P1U 1", s.Output);
-        Assert.DoesNotContain("RED CARD: CPU", s.Output);
     }
 
     [Fact]

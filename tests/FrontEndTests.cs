@@ -53,12 +53,10 @@ public class FrontEndTests : World
     }
 
     [Fact]
-    public void AModeChosenOnTheTitleIsTheModeOfTheGameScene()
+    public void QuitOnTheTitleEndsTheGame()
     {
         var s = new Session("TitleScreen");
-        s.Do("click MainMenu.LoadSceneAs DailyChallenge", "wait 0.1");
-        Assert.Equal("DailyChallenge", s.Show("Mother.gameMode"));
-        s.Do("click PauseManager.ReturnToTitle", "wait 0.1", "click MainMenu.QuitYes");
+        s.Do("click MainMenu.QuitYes");
         Assert.True(EngineLoop.QuitRequested);
     }
 

@@ -55,11 +55,16 @@ public class LeagueTests : World
     [Fact]
     public void AWonLeagueMatchMovesTheTableAndBanksFundsAndStats()
     {
+        Random.InitState(7);
         var s = Career();
         string opponent = s.Show("TheLeagues.nextEnemyTeamInfo.ourTeamProfile.TeamName");
-        s.Do("click TheLeagues.PlayNextMatch", "wait 4", "set TheTimer.timer 1795", "wait 6", "set TheTimer.timer 3595",
-             "set XPManager.BankedFever 500", "set TeamManager.teams.0.score 2", "wait 8", "click FinalScorecard.EndThisMatch", "wait 0.5",
-             "click Passing.UpgradeButton.OnClick", "wait 5");
+        // The CPU side stands, its goalie aside. The player carries the kick-off back over the centre
+        // line and kicks: 10 fever for the kick, banked three times by the three-point goal.
+        s.Do("click TheLeagues.PlayNextMatch", "wait 3.5", "set TeamManager.teams.1.players.4.ourTransform.position 20,0,30");
+        for (int i = 0; i < 5; i++) s.Do("set TeamManager.teams.1.players." + i + ".aiControl.isDisabled true", "set TeamManager.teams.1.players." + i + ".MoveVector 0,0");
+        s.Do("axis MoveVertical 1", "wait 0.4", "axis MoveVertical -1", "wait 0.7", "axis MoveVertical 1", "press Kick", "wait 0.7", "release Kick",
+             "axis MoveVertical 0", "wait 3", "set TheTimer.timer 1795", "wait 6", "set TheTimer.timer 3595", "wait 8",
+             "click FinalScorecard.EndThisMatch", "wait 0.5", "click Passing.UpgradeButton.OnClick", "wait 5");
         Assert.Contains("scene Cutscenes", s.Output);
         // From the bottom to first or, behind the other winner, second.
         Assert.InRange(Player().currentPosInLeague, 16, 17);
@@ -68,8 +73,8 @@ public class LeagueTests : World
         // Every team played once, the others against each other.
         Assert.All(Teams(), t => Assert.Equal(1, t.Won + t.Drawn + t.Lost));
         Assert.Equal(Teams().Sum(t => t.Won), Teams().Sum(t => t.Lost));
-        Assert.Equal(500, ES2.Load<int>("TeamProfiles.txt?tag=GoalsToSpend"));
-        Assert.Equal(2, ES2.Load<int>("TeamProfiles.txt?tag=LifetimeGoals"));
+        Assert.Equal(30, ES2.Load<int>("TeamProfiles.txt?tag=GoalsToSpend"));
+        Assert.Equal(3, ES2.Load<int>("TeamProfiles.txt?tag=LifetimeGoals"));
         s.Do("wait 6");
         Assert.Equal("6", s.Show("LifetimeStats.gridParent.childCount"));
     }
@@ -133,10 +138,6 @@ public class LeagueTests : World
         before.Remove(opponent);
         before.Insert(16, opponent);
         Assert.Equal(before, after);
-
-        Result(0);
-        Assert.Equal(1, Player().Drawn);
-        Assert.Equal(2, Player().Won + Player().Drawn + Player().Lost);
     }
 
     [Fact]

@@ -40,14 +40,27 @@ public class MatchTests : World
     [Fact]
     public void TheDailyChallengeStartsAMatchWithEverySettingRandomised()
     {
-        var s = new Session("TitleScreen");
-        s.Do("click MainMenu.LoadSceneAs DailyChallenge", "wait 0.5");
-        Assert.Equal("1", s.Show("DailyCanvas.CanvasGroup.alpha"));
-        s.Do("click DailyPlayMenu.PlayDailyChallenge", "wait 4");
-        Assert.Equal("Gameplay", s.Show("GameStateManager.currentGameState"));
-        float speed = float.Parse(s.Show("TeamManager.OverallGameSpeed"), System.Globalization.CultureInfo.InvariantCulture);
-        Assert.InRange(speed, 0.85f, 1.4f);
-        Assert.Equal("AI United", s.Show("TeamManager.teams.1.ourTeamProfile.TeamName"));
+        string[] settings = { "TeamManager.OverallGameSpeed", "TheTimer.speedMultiplier", "PitchManager.pitchValue", "WeatherManager.currentWeather",
+            "Ball.ourAnim.state.tracks.2.animationName", "QuickPlayMenu.TODsprite.color", "TeamManager.teams.0.ourTeamProfile.teamColour",
+            "TeamManager.teams.1.ourTeamProfile.teamColour", "TeamManager.teams.0.ourTeamProfile.Speed", "TeamManager.teams.1.ourTeamProfile.Speed" };
+        var first = new string[settings.Length];
+        // Two days' challenges (two seeds) differ in every setting.
+        for (int seed = 2; seed <= 3; seed++)
+        {
+            EngineLoop.Reset();
+            Random.InitState(seed);
+            var s = new Session("TitleScreen");
+            s.Do("click MainMenu.LoadSceneAs DailyChallenge", "wait 0.5");
+            Assert.Equal("1", s.Show("DailyCanvas.CanvasGroup.alpha"));
+            s.Do("click DailyPlayMenu.PlayDailyChallenge", "wait 4");
+            Assert.Equal("Gameplay", s.Show("GameStateManager.currentGameState"));
+            Assert.Equal("AI United", s.Show("TeamManager.teams.1.ourTeamProfile.TeamName"));
+            for (int i = 0; i < settings.Length; i++)
+            {
+                if (seed == 2) first[i] = s.Show(settings[i]);
+                else Assert.NotEqual(first[i], s.Show(settings[i]));
+            }
+        }
     }
 
     [Fact]
@@ -77,15 +90,23 @@ public class MatchTests : World
     [Fact]
     public void AGoalCountsThreeFromBeyondTheCentreLineAndOneWhenCarriedIn()
     {
-        var s = QuickPlay();
-        s.Do("axis MoveVertical 1", "wait 0.4", "axis MoveVertical 0",
-             "click TeamManager.teams.0.players.0.ballManager.DisownBall", "set Ball.KickedFrom 0,0,-5", "set Ball.ourTransform.position 0,0,41", "wait 0.1");
-        Assert.Equal("3", s.Show("TeamManager.teams.0.score"));
+        // The kick-off taken on and kicked from the far half counts one; carried back over the
+        // centre line first, the kick counts three.
+        Session s = null;
+        foreach (string points in new[] { "1", "3" })
+        {
+            EngineLoop.Reset();
+            Rewired.ReInput.Reset();
+            s = QuickPlay();
+            s.Do(Stand("1.players.4", "20,0,30", "0,0,0"));
+            s.Do("axis MoveVertical 1", "wait 0.4");
+            if (points == "3") s.Do("axis MoveVertical -1", "wait 0.7", "axis MoveVertical 1");
+            s.Do("press Kick", "wait 0.7", "release Kick", "axis MoveVertical 0", "wait 3");
+            Assert.Equal(points, s.Show("TeamManager.teams.0.score"));
+        }
         Assert.Equal("3 GOALS!", s.Show("UIManager.GoalText.text"));
-        s.Do("wait 5");
-        Assert.Equal("WaitingForKickOff", s.Show("GameStateManager.currentGameState"));
 
-        s.Do("wait 3");
+        s.Do("wait 8");
         s.Do(Stand("1.players.0", "0,0,-40", "0,0,-45"));
         s.Do("click TeamManager.teams.1.players.0.ballManager.ourBallFinder.OwnBall Ball", "wait 0.1");
         Assert.Equal("1", s.Show("TeamManager.teams.1.score"));

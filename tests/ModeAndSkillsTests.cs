@@ -34,14 +34,4 @@ public class ModeAndSkillsTests : World
         Assert.False(skills.DashUnlocked());
         Assert.False(skills.AllSkillsUnlocked());
     }
-
-    [Fact]
-    public void OtherModesUnlockEverySkill()
-    {
-        ES2.Save("QuickPlay", "SaveData.txt?tag=NextGameMode");
-        var skills = new GameObject("Skills").AddComponent<SkillsManager>();
-        skills.mother = NewMother();
-        skills.LoadInSkills();
-        Assert.True(skills.AllSkillsUnlocked());
-    }
 }

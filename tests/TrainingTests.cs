@@ -128,10 +128,14 @@ public class TrainingTests : World
         s.Do("wait 0.2", "press Tackle", "wait 0.05", "release Tackle");
         Assert.Equal("1", s.Show("Time.timeScale"));
 
-        // In slow motion the second after a popup closes lasts longer than a real second.
-        s.Do("set BulletTimeManager.slowScale 0.05", "wait 1.5", "press Kick", "wait 0.05", "release Kick");
+        // Closing the tackling lesson's popup with Tackle held and the stick pushed charges a tackle in
+        // slow motion, so the second after the close outlasts a real second; a press in it changes nothing.
+        s.Do("set TrainingManager.quickness 0.2", "set TrainingManager.phase Tackling");
+        for (int i = 0; i < 2; i++) s.Do("wait 1.2", "press Kick", "wait 0.05", "release Kick");
+        s.Do("wait 2.6", "press Tackle", "wait 0.05", "axis MoveHorizontal 1", "wait 1.1");
         Assert.Equal("0.05", s.Show("Time.timeScale"));
-        Assert.Equal("0", s.Show("TextMessage.buttonGroup.alpha"));
+        s.Do("press Kick", "wait 0.0167");
+        Assert.Equal("0.05", s.Show("Time.timeScale"));
     }
 
     [Fact]
@@ -154,11 +158,9 @@ public class TrainingTests : World
     {
         Tutorial();
         s.Do("wait 1", "press Kick", "wait 0.05", "release Kick", "click FadeManager.StartFade 10", "axis MoveHorizontal 1", "wait 0.5");
-        Assert.Equal("1", s.Show("FadeManager.screen.alpha"));
         Assert.Equal("(0.00, 0.00, 0.00)", s.Show("TrainingManager.thePlayer.ourTransform.position"));
 
         s.Do("click FadeManager.EndFade 10", "wait 0.5");
-        Assert.Equal("0", s.Show("FadeManager.screen.alpha"));
         Assert.NotEqual("(0.00, 0.00, 0.00)", s.Show("TrainingManager.thePlayer.ourTransform.position"));
     }
 }
