@@ -1,6 +1,6 @@
 // Stand-in for ProCamera2D (Com.LuisPedroFonseca.ProCamera2D): the 2-D camera with its
-// cinematics, shake, transition and trigger-influence extensions. They keep the targets and
-// values the scripts set; the camera itself does not move.
+// cinematics, shake, transition and trigger-influence extensions. The camera and the cinematics
+// keep their targets and whether a cinematic plays; nothing moves, shakes or wipes.
 using System;
 using System.Collections.Generic;
 using UnityEngine;
@@ -13,31 +13,22 @@ namespace Com.LuisPedroFonseca.ProCamera2D
     public class CameraTarget
     {
         public Transform TargetTransform;
-        public float TargetInfluenceH = 1;
-        public float TargetInfluenceV = 1;
-        public Vector2 TargetOffset;
     }
 
     [Serializable]
     public class CinematicTarget
     {
         public Transform TargetTransform;
-        public float EaseInDuration = 1;
-        public float HoldDuration = 1;
-        public float Zoom = 1;
-        public EaseType EaseType = EaseType.EaseOut;
-        public string SendMessageName = "";
-        public string SendMessageParam = "";
     }
 
     public class ProCamera2D : MonoBehaviour
     {
         public List<CameraTarget> CameraTargets = new List<CameraTarget>();
 
-        /// <summary>Adds a target to the end of CameraTargets and returns it (duration is not used).</summary>
+        /// <summary>Adds a target to the end of CameraTargets and returns it (only its transform is kept).</summary>
         public CameraTarget AddCameraTarget(Transform targetTransform, float targetInfluenceH = 1, float targetInfluenceV = 1, float duration = 0, Vector2 targetOffset = default(Vector2))
         {
-            var target = new CameraTarget { TargetTransform = targetTransform, TargetInfluenceH = targetInfluenceH, TargetInfluenceV = targetInfluenceV, TargetOffset = targetOffset };
+            var target = new CameraTarget { TargetTransform = targetTransform };
             CameraTargets.Add(target);
             return target;
         }
@@ -50,10 +41,11 @@ namespace Com.LuisPedroFonseca.ProCamera2D
 
         public bool IsPlaying { get; private set; }
 
-        /// <summary>Inserts the target at index, or adds it at the end when index is -1 or past the end.</summary>
+        /// <summary>Inserts the target at index, or adds it at the end when index is -1 or past the end
+        /// (only its transform is kept).</summary>
         public void AddCinematicTarget(Transform targetTransform, float easeInDur = 1, float holdDuration = 1, float zoom = 1, EaseType easeType = EaseType.EaseOut, string sendMessageName = "", string sendMessageParam = "", int index = -1)
         {
-            var target = new CinematicTarget { TargetTransform = targetTransform, EaseInDuration = easeInDur, HoldDuration = holdDuration, Zoom = zoom, EaseType = easeType, SendMessageName = sendMessageName, SendMessageParam = sendMessageParam };
+            var target = new CinematicTarget { TargetTransform = targetTransform };
             if (index < 0 || index > CinematicTargets.Count) CinematicTargets.Add(target);
             else CinematicTargets.Insert(index, target);
         }
@@ -62,14 +54,11 @@ namespace Com.LuisPedroFonseca.ProCamera2D
         public void Stop() { IsPlaying = false; }
     }
 
-    /// <summary>Remembers the last preset asked for and whether a shake is on.</summary>
+    /// <summary>Camera shakes; nothing shakes.</summary>
     public class ProCamera2DShake : MonoBehaviour
     {
-        public int lastPreset = -1;
-        public bool isShaking;
-
-        public void Shake(int presetIndex) { lastPreset = presetIndex; isShaking = true; }
-        public void StopShaking() { isShaking = false; }
+        public void Shake(int presetIndex) { }
+        public void StopShaking() { }
     }
 
     /// <summary>Screen wipes; nothing is drawn.</summary>

@@ -1,7 +1,7 @@
 // Stand-in for the Spine runtime (spine-csharp and spine-unity): skeleton animations that record
 // what the scripts ask for. SetAnimation keeps the animation name per track, FindSlot makes a slot
-// for each name and keeps its colour and attachment. Nothing is animated or drawn; the host can
-// read the records and raise animation events with AnimationState.RaiseEvent.
+// for each name and keeps its colour and attachment. Nothing is animated or drawn, and no animation
+// event is raised; the host can read the records.
 using System.Collections.Generic;
 using UnityEngine;
 using Spine;
@@ -41,24 +41,18 @@ namespace Spine
 {
     public class EventData
     {
-        public EventData(string name) { this.name = name; }
-
         public string name;
     }
 
     public class Event
     {
-        public Event(EventData data) { Data = data; }
-
-        public EventData Data { get; private set; }
+        public EventData Data;
     }
 
     /// <summary>What SetAnimation started on a track.</summary>
     public class TrackEntry
     {
-        public int trackIndex;
         public string animationName;
-        public bool loop;
     }
 
     public class AnimationState
@@ -75,31 +69,9 @@ namespace Spine
         /// <summary>Records the animation as the one on that track and returns its entry.</summary>
         public TrackEntry SetAnimation(int trackIndex, string animationName, bool loop)
         {
-            var entry = new TrackEntry { trackIndex = trackIndex, animationName = animationName, loop = loop };
+            var entry = new TrackEntry { animationName = animationName };
             tracks[trackIndex] = entry;
             return entry;
-        }
-
-        /// <summary>Host side: the entry last set on the track, or null.</summary>
-        public TrackEntry GetTrack(int trackIndex)
-        {
-            TrackEntry entry;
-            return tracks.TryGetValue(trackIndex, out entry) ? entry : null;
-        }
-
-        /// <summary>Host side: the name of the animation last set on the track, or null.</summary>
-        public string GetAnimationName(int trackIndex)
-        {
-            TrackEntry entry = GetTrack(trackIndex);
-            return entry == null ? null : entry.animationName;
-        }
-
-        /// <summary>Host side: fires the Event event as if the animation on the track had reached
-        /// an event key with this name.</summary>
-        public void RaiseEvent(int trackIndex, string eventName)
-        {
-            EventDelegate handlers = Event;
-            if (handlers != null) handlers(this, trackIndex, new Spine.Event(new EventData(eventName)));
         }
     }
 

@@ -326,8 +326,6 @@ namespace UnityEngine
 
         public virtual string name { get { return objectName; } set { objectName = value; } }
 
-        public int GetInstanceID() { return id; }
-
         static bool IsNull(Object o) { return ReferenceEquals(o, null) || o.destroyed; }
 
         public static bool operator ==(Object a, Object b)
@@ -753,7 +751,6 @@ namespace UnityEngine
         }
 
         public Vector3 eulerAngles { get { return rotation.eulerAngles; } set { rotation = Quaternion.Euler(value); } }
-        public Vector3 localEulerAngles { get { return localRotation.eulerAngles; } set { localRotation = Quaternion.Euler(value); } }
 
         public Vector3 lossyScale
         {
@@ -767,7 +764,6 @@ namespace UnityEngine
 
         public Transform parent { get { return parentTransform; } set { SetParent(value, true); } }
         public int childCount { get { return children.Count; } }
-        public Transform GetChild(int index) { return children[index]; }
         public IEnumerator GetEnumerator() { return children.ToList().GetEnumerator(); }
 
         public void SetParent(Transform p) { SetParent(p, true); }
@@ -815,7 +811,6 @@ namespace UnityEngine
     public class RectTransform : Transform
     {
         public Vector2 sizeDelta = new Vector2(100, 100);
-        public Vector2 anchoredPosition { get { return localPosition; } set { localPosition = new Vector3(value.x, value.y, localPosition.z); } }
     }
 }
 
@@ -924,8 +919,6 @@ namespace UnityEngine
 
         public static Quaternion Euler(Vector3 euler) { return Euler(euler.x, euler.y, euler.z); }
 
-        public static Quaternion AngleAxis(float angle, Vector3 axis) { return Axis(axis.normalized, angle); }
-
         static Quaternion Axis(Vector3 a, float degrees)
         {
             double h = degrees * Math.PI / 360.0;
@@ -987,7 +980,6 @@ namespace UnityEngine
         public static Color white { get { return new Color(1, 1, 1); } }
         public static Color black { get { return new Color(0, 0, 0); } }
         public static Color yellow { get { return new Color(1, 0.92f, 0.016f); } }
-        public static Color clear { get { return new Color(0, 0, 0, 0); } }
 
         public static Color Lerp(Color a, Color b, float t)
         {
@@ -1048,7 +1040,6 @@ namespace UnityEngine
         public static int Clamp(int value, int min, int max) { return value < min ? min : value > max ? max : value; }
         public static float Clamp01(float value) { return Clamp(value, 0, 1); }
         public static float Lerp(float a, float b, float t) { return a + (b - a) * Clamp01(t); }
-        public static float InverseLerp(float a, float b, float value) { return a == b ? 0 : Clamp01((value - a) / (b - a)); }
         /// <summary>The shortest difference between two angles in degrees, from -180 to 180.</summary>
         public static float DeltaAngle(float current, float target)
         {
@@ -1066,7 +1057,6 @@ namespace UnityEngine
         public static float Pow(float f, float p) { return (float)Math.Pow(f, p); }
         public static float Floor(float f) { return (float)Math.Floor(f); }
         public static int FloorToInt(float f) { return (int)Math.Floor(f); }
-        public static int CeilToInt(float f) { return (int)Math.Ceiling(f); }
         public static int RoundToInt(float f) { return (int)Math.Round(f, MidpointRounding.ToEven); }
         public static float Sign(float f) { return f >= 0 ? 1 : -1; }
         public static bool Approximately(float a, float b) { return Math.Abs(b - a) < Math.Max(1e-6f * Math.Max(Math.Abs(a), Math.Abs(b)), 1.1e-44f * 8); }
@@ -1117,7 +1107,6 @@ namespace UnityEngine
     public static class Debug
     {
         public static void Log(object message) { EngineLoop.Log?.Invoke(message?.ToString() ?? "Null"); }
-        public static void LogWarning(object message) { Log(message); }
         public static void LogError(object message) { EngineLoop.Log?.Invoke("Error: " + message); }
         /// <summary>The exception and where in the scripts it was thrown.</summary>
         public static void LogException(Exception e)
@@ -1158,12 +1147,10 @@ namespace UnityEngine
         public static Resolution currentResolution { get { return current; } }
         public static int width { get { return current.width; } }
         public static int height { get { return current.height; } }
-        public static bool fullScreen { get; set; } = true;
 
         public static void SetResolution(int width, int height, bool fullscreen)
         {
             current = new Resolution { width = width, height = height };
-            fullScreen = fullscreen;
         }
     }
 
@@ -1508,7 +1495,6 @@ namespace UnityEngine.Events
     {
         List<Action> listeners = new List<Action>();
         public void AddListener(Action call) { listeners.Add(call); }
-        public void RemoveListener(Action call) { listeners.Remove(call); }
         public void Invoke() { foreach (Action a in listeners.ToArray()) a(); }
     }
 
@@ -1517,7 +1503,6 @@ namespace UnityEngine.Events
     {
         List<Action<T0>> listeners = new List<Action<T0>>();
         public void AddListener(Action<T0> call) { listeners.Add(call); }
-        public void RemoveListener(Action<T0> call) { listeners.Remove(call); }
         public void Invoke(T0 arg0) { foreach (Action<T0> a in listeners.ToArray()) a(arg0); }
     }
 
@@ -1526,7 +1511,6 @@ namespace UnityEngine.Events
     {
         List<Action<T0, T1>> listeners = new List<Action<T0, T1>>();
         public void AddListener(Action<T0, T1> call) { listeners.Add(call); }
-        public void RemoveListener(Action<T0, T1> call) { listeners.Remove(call); }
         public void Invoke(T0 arg0, T1 arg1) { foreach (Action<T0, T1> a in listeners.ToArray()) a(arg0, arg1); }
     }
 }
