@@ -168,7 +168,10 @@ public class AiTests : World
         passer.ballManager.passType = PassType.Directional;
         passer.ballManager.PassBall();
         Assert.Equal("ReceiveBall", receiver.aiControl.currentStateName);
-        s.Do("wait 1");
+        s.Do("wait 0.2");
+        Assert.Null(ball.ourOwner);
+        Assert.True(Vector3.Distance(new Vector3(10, 0, 22), receiver.ourTransform.position) < 1f);
+        s.Do("wait 0.8");
         Assert.Same(receiver, ball.ourOwner);
         Assert.Equal("ScrambleForBall", receiver.aiControl.currentStateName);
         Assert.Equal("1", s.Show("TeamManager.teams.1.Passes"));
