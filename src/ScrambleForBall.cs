@@ -175,8 +175,10 @@ public class ScrambleForBall : AIState
             // A goalie holding the ball is left alone unless he keeps it too long.
             bool goalie = carrier.ourPlayerType == PlayerType.Goalie;
             bool keeping = carrier.ballManager.OwnedBallCount > Mathf.Lerp(20f, 10f, p.Aggression);
+            // A carrier's ball already in the slider's sensor is knocked loose at once: the slide goes
+            // on harmless, so its path ends there.
             if (nearer == 0 && d < (goalie ? 4f : Mathf.Lerp(5f, 8f, p.Aggression)) && (!goalie || keeping) && facing && Random.value < Mathf.Lerp(0.15f, 0.5f, p.Aggression) * (ai.IsIntimidated() ? 0.5f : 1f)
-                && !Fouls(ai, carrier, goalie ? 20f : 13f))
+                && !Fouls(ai, carrier, goalie ? 20f : c.tackleController.sensor.ListContains(c.mother.ball.ourCollider) ? Vector3.Distance(me, c.mother.ball.ourTransform.position) : 13f))
             {
                 if (goalie)
                 {

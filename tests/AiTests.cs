@@ -212,4 +212,12 @@ public class AiTests : World
         s.Do("wait 1.5");
         Assert.Same(goalie, ball.lastOwner);
     }
+
+    [Fact]
+    public void AManWhoStandsWithTheBallIsTackledByTheCpu()
+    {
+        var s = Match(7);
+        s.Do("axis MoveVertical 1", "wait 1", "axis MoveVertical 0", "wait 3");
+        Assert.True(int.Parse(s.Show("TeamManager.teams.1.Tackles")) > 0);
+    }
 }
