@@ -230,6 +230,8 @@ public class GameStateManager : MonoBehaviour
             taker.ballManager.ourBallFinder.OwnBall(mother.ball);
             yield return null;
         }
+        // His hold on the spot counts from now, not from open play.
+        taker.ballManager.OwnedBallCount = 0;
         taker.ballManager.SetInForcedKick(true);
         if (team != tm.playerTeam)
         {

@@ -220,4 +220,25 @@ public class AiTests : World
         s.Do("axis MoveVertical 1", "wait 1", "axis MoveVertical 0", "wait 3");
         Assert.True(int.Parse(s.Show("TeamManager.teams.1.Tackles")) > 0);
     }
+
+    [Fact]
+    public void ACpuPenaltyTakerWhoHeldTheBallBeforeStillWaitsOnTheSpot()
+    {
+        var s = Match();
+        ObjectController taker = Man(1, 1), victim = Man(1, 0), ai = Man(0, 2);
+        Place(taker, 0, -24);
+        taker.aiControl.isDisabled = true;
+        taker.MoveVector = Vector2.zero;
+        taker.ballManager.ourBallFinder.OwnBall(Object.FindObjectOfType<Ball>());
+        Place(victim, 10, 20);
+        Place(ai, 10, 14);
+        // He holds it in open play longer than any wait, then a foul on his teammate gives the penalty.
+        s.Do("wait 2");
+        ai.tackleController.DoChargedTackleAtVector(new Vector2(0, 1), 40);
+        s.Do("wait 0.3");
+        taker.aiControl.isDisabled = false;
+        s.Do("wait 0.5");
+        Assert.Equal("Penalty_waitingForInput", s.Show("GameStateManager.currentGameState"));
+        Assert.Same(taker, Object.FindObjectOfType<Ball>().ourOwner);
+    }
 }
