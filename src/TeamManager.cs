@@ -82,6 +82,7 @@ public class TeamManager : MonoBehaviour
         ObjectController kicker = teams[kickingTeam].players[0];
         kicker.ourTransform.position = centre + (centre - Goal(kicker.enemyTeam).ourTransform.position).normalized * kickOffDistance;
         kicker.LookAt(centre);
+        kicker.aiControl.StopWhereYouAre(0, 0);
     }
 
     /// <summary>

@@ -241,4 +241,16 @@ public class AiTests : World
         Assert.Equal("Penalty_waitingForInput", s.Show("GameStateManager.currentGameState"));
         Assert.Same(taker, Object.FindObjectOfType<Ball>().ourOwner);
     }
+
+    [Fact]
+    public void TheCpuKickerWaitsAtTheCentreSpotForHisKickOff()
+    {
+        var s = Match();
+        // Half time, then the second half's countdown with the CPU kicking off.
+        s.Do("set TheTimer.timer 1799", "wait 5.5");
+        Assert.Equal("WaitingForKickOff", s.Show("GameStateManager.currentGameState"));
+        Assert.True(Vector3.Distance(new Vector3(0, 0, -3), Man(1, 0).ourTransform.position) < 0.01f);
+        s.Do("wait 1");
+        Assert.Same(Man(1, 0), Object.FindObjectOfType<Ball>().lastOwner);
+    }
 }
