@@ -207,4 +207,45 @@ public class AiTests : World
         s.Do("wait 1.5");
         Assert.Same(goalie, ball.lastOwner);
     }
+
+    [Fact]
+    public void AManWhoStandsWithTheBallIsTackledByTheCpu()
+    {
+        var s = Match(7);
+        s.Do("axis MoveVertical 1", "wait 1", "axis MoveVertical 0", "wait 3");
+        Assert.True(int.Parse(s.Show("TeamManager.teams.1.Tackles")) > 0);
+    }
+
+    [Fact]
+    public void ACpuPenaltyTakerWhoHeldTheBallBeforeStillWaitsOnTheSpot()
+    {
+        var s = Match();
+        ObjectController taker = Man(1, 1), victim = Man(1, 0), ai = Man(0, 2);
+        Place(taker, 0, -24);
+        taker.aiControl.isDisabled = true;
+        taker.MoveVector = Vector2.zero;
+        taker.ballManager.ourBallFinder.OwnBall(Object.FindObjectOfType<Ball>());
+        Place(victim, 10, 20);
+        Place(ai, 10, 14);
+        // He holds it in open play longer than any wait, then a foul on his teammate gives the penalty.
+        s.Do("wait 2");
+        ai.tackleController.DoChargedTackleAtVector(new Vector2(0, 1), 40);
+        s.Do("wait 0.3");
+        taker.aiControl.isDisabled = false;
+        s.Do("wait 0.5");
+        Assert.Equal("Penalty_waitingForInput", s.Show("GameStateManager.currentGameState"));
+        Assert.Same(taker, Object.FindObjectOfType<Ball>().ourOwner);
+    }
+
+    [Fact]
+    public void TheCpuKickerWaitsAtTheCentreSpotForHisKickOff()
+    {
+        var s = Match();
+        // Half time, then the second half's countdown with the CPU kicking off.
+        s.Do("set TheTimer.timer 1799", "wait 5.5");
+        Assert.Equal("WaitingForKickOff", s.Show("GameStateManager.currentGameState"));
+        Assert.True(Vector3.Distance(new Vector3(0, 0, -3), Man(1, 0).ourTransform.position) < 0.01f);
+        s.Do("wait 1");
+        Assert.Same(Man(1, 0), Object.FindObjectOfType<Ball>().lastOwner);
+    }
 }
