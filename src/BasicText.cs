@@ -22,7 +22,7 @@ public class BasicText : MonoBehaviour {
 
 	/// <summary>
 	/// Starts independent move and fade coroutines; the object destroys itself once the fade
-	/// reaches zero alpha.
+	/// reaches nearly zero alpha.
 	/// </summary>
 	public void SetText(string text, Color col, float moveDelay, Vector3 moveSpeed, float fadeDelay, float fadeSpeed)
 	{
@@ -57,9 +57,9 @@ public class BasicText : MonoBehaviour {
 	{
 		yield return new WaitForSeconds (FadeDelay);
 
-		while (ourCanvasGroup.alpha > 0) 
+		while (ourCanvasGroup.alpha > 0.01f) 
 		{
-			// Lerping toward zero only approaches it; the loop ends once alpha reaches zero.
+			// Lerping toward zero only approaches it; the loop ends once alpha is nearly zero.
 			ourCanvasGroup.alpha = Mathf.Lerp (ourCanvasGroup.alpha, 0f, FadeSpeed);
 			yield return null;
 		}

@@ -19,8 +19,8 @@ public class DemotedWindow : MonoBehaviour {
 	public GameObject buttonOnClose;
 
 	/// <summary>
-	/// Closing hides the window, disables its button and stops it taking input; opening only sets
-	/// alpha and selection.
+	/// Closing hides the window, disables its button and stops it taking input; opening turns them
+	/// back on.
 	/// </summary>
 	public void Open(bool on)
 	{
@@ -31,6 +31,9 @@ public class DemotedWindow : MonoBehaviour {
 			group.blocksRaycasts = false;
 			group.interactable = false;
 		} else {
+			button.SetActive (true);
+			group.blocksRaycasts = true;
+			group.interactable = true;
 			eventSystem.SetSelectedGameObject (ourButton);
 		}
 	}

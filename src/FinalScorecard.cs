@@ -239,8 +239,8 @@ public class FinalScorecard : MonoBehaviour
     }
 
     /// <summary>
-    /// A repeated Show(true) returns early, but Show(false) still runs the league simulation and
-    /// GetStats, so hiding also saves stats again.
+    /// A repeated Show(true) returns early, and Show(false) only hides, so the league simulation and
+    /// GetStats run once per showing.
     /// </summary>
     public void Show(bool on)
     {
@@ -256,15 +256,14 @@ public class FinalScorecard : MonoBehaviour
         ourCanvasGroup.blocksRaycasts = on ? true : false;
 
         //Simulate the other league games
-        if ((int)mother.GetGameMode() == (int)GameMode.Normal)
+        if (on && (int)mother.GetGameMode() == (int)GameMode.Normal)
         {
             mother.theLeagues.EveryoneElsePretendToPlayFootball();
         }
 
-        GetStats();
-
         if (on)
         {
+            GetStats();
             StartCoroutine("Scores");
         }
     }

@@ -39,14 +39,16 @@ public class LifetimeStats : MonoBehaviour {
 		float love = 0f;
 
 		TeamProfile pT = mother.teamManager.teams [mother.teamManager.playerTeam].ourTeamProfile;
-		// With no matches played the denominator is zero and the float division gives NaN, not an
-		// exception.
-		wins = (float)pT.Won / (float)(pT.Won + pT.Lost + pT.Drawn);
+		// With no matches played, or no goals or possession, the pie stays at 0 rather than NaN.
+		if (pT.Won + pT.Lost + pT.Drawn != 0)
+			wins = (float)pT.Won / (float)(pT.Won + pT.Lost + pT.Drawn);
 
 		// Each ratio is own over own plus against, so 6 goals for and 2 against gives 0.75.
-		goals = (float)ES2.Load<int>("TeamProfiles.txt?tag=LifetimeGoals") / (float)(ES2.Load<int>("TeamProfiles.txt?tag=LifetimeGoals") + ES2.Load<int>("TeamProfiles.txt?tag=LifetimeGoalsAgainst"));
+		if (ES2.Load<int>("TeamProfiles.txt?tag=LifetimeGoals") + ES2.Load<int>("TeamProfiles.txt?tag=LifetimeGoalsAgainst") != 0)
+			goals = (float)ES2.Load<int>("TeamProfiles.txt?tag=LifetimeGoals") / (float)(ES2.Load<int>("TeamProfiles.txt?tag=LifetimeGoals") + ES2.Load<int>("TeamProfiles.txt?tag=LifetimeGoalsAgainst"));
 
-		possession = (float)ES2.Load<int>("TeamProfiles.txt?tag=LifetimePossession") / (float)(ES2.Load<int>("TeamProfiles.txt?tag=LifetimePossession") + ES2.Load<int>("TeamProfiles.txt?tag=LifetimePossessionAgainst"));
+		if (ES2.Load<int>("TeamProfiles.txt?tag=LifetimePossession") + ES2.Load<int>("TeamProfiles.txt?tag=LifetimePossessionAgainst") != 0)
+			possession = (float)ES2.Load<int>("TeamProfiles.txt?tag=LifetimePossession") / (float)(ES2.Load<int>("TeamProfiles.txt?tag=LifetimePossession") + ES2.Load<int>("TeamProfiles.txt?tag=LifetimePossessionAgainst"));
 
 		int totalPenalties = ES2.Load<int> ("TeamProfiles.txt?tag=LifetimePenalties") + ES2.Load<int> ("TeamProfiles.txt?tag=LifetimePenaltiesAgainst");
 		// Penalties are guarded against zero totals, leaving the pie at 0.

@@ -29,8 +29,8 @@ public class ShowTextByChar : MonoBehaviour
 
 		doingText = true;
 
-		// The text must end up exactly equal to storedString. If the Text already held other
-		// content, it never does, and the loop keeps appending.
+		// The text must end up exactly equal to storedString, so it is typed from empty.
+		theText.text = "";
 		while(theText.text != storedString)
 		{
 			for(int i = 0; i  < storedString.Length;i++)

@@ -148,7 +148,7 @@ public class TheGym : MonoBehaviour {
 
 		GoalsToSpend -= g.ourCost;
 
-		clubFunds.text = "£" + GoalsToSpend.ToString ("#,###");
+		clubFunds.text = "£" + GoalsToSpend.ToString ("#,##0");
 
 		// Funds are saved right away and teams saved after, so a quit between the two can leave
 		// them out of step.

@@ -17,8 +17,7 @@ public class TransferWindow : MonoBehaviour {
     public GameObject buttonOnClose;
 
     /// <summary>
-    /// Closing also hides the button and stops input. Opening only sets the alpha and the
-    /// selection; it does not turn the button back on or restore raycasts.
+    /// Closing also hides the button and stops input; opening turns them back on.
     /// </summary>
     public void Open (bool on) {
         group.alpha = on == false ? 0 : 1;
@@ -30,6 +29,9 @@ public class TransferWindow : MonoBehaviour {
         }
         else
         {
+            button.SetActive(true);
+            group.blocksRaycasts = true;
+            group.interactable = true;
             eventSystem.SetSelectedGameObject(ourButton);
         }
 	}

@@ -229,6 +229,8 @@ public class UpgradeManager : MonoBehaviour {
 
 
 		skillAcquiredCanvasGroup.alpha = 0f;
+		// The panel's fade toward 0 never quite reaches it, so it is set to 0 for Update to reopen it.
+		ourCanvasGroup.alpha = 0f;
 
 		// Clearing the flowchart flag lets the story go on and stops Update from reopening the
 		// panel.

@@ -36,6 +36,11 @@ public class CutsceneTests : World
         s.Do("release Kick", "axis MoveHorizontal 1", "wait 0.1", "axis MoveHorizontal 0", "press Kick", "wait 0.1");
         Assert.True(ES2.Exists("SaveData.txt?tag=Passing"));
         Assert.Contains("PairTrainers", AchievementManager.unlocked);
+        // The flowchart asks again once the panel has faded out.
+        s.Do("set CutsceneDirector.enabled false", "wait 5");
+        Object.FindObjectOfType<Fungus.Flowchart>().SetBooleanVariable("WaitingForUpgradeChoice", true);
+        s.Do("wait 0.1");
+        Assert.Equal("True", s.Show("UpgradeCanvas.CanvasGroup.interactable"));
     }
 
     [Fact]

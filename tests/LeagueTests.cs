@@ -64,7 +64,7 @@ public class LeagueTests : World
         for (int i = 0; i < 5; i++) s.Do("set TeamManager.teams.1.players." + i + ".aiControl.isDisabled true", "set TeamManager.teams.1.players." + i + ".MoveVector 0,0");
         s.Do("axis MoveVertical 1", "wait 0.4", "axis MoveVertical -1", "wait 0.7", "axis MoveVertical 1", "press Kick", "wait 0.7", "release Kick",
              "axis MoveVertical 0", "wait 3", "set TheTimer.timer 1795", "wait 6", "set TheTimer.timer 3595", "wait 8",
-             "click FinalScorecard.EndThisMatch", "wait 0.5", "click Passing.UpgradeButton.OnClick", "wait 5");
+             "click FinalScorecard.Show false", "click FinalScorecard.EndThisMatch", "wait 0.5", "click Passing.UpgradeButton.OnClick", "wait 5");
         Assert.Contains("scene Cutscenes", s.Output);
         // From the bottom to first or, behind the other winner, second.
         Assert.InRange(Player().currentPosInLeague, 16, 17);
@@ -87,6 +87,8 @@ public class LeagueTests : World
         var s = Result(1);
         Assert.Equal("LEAGUE ONE", s.Show("TransferWindow.leagueTitle.text"));
         Assert.Equal("1", s.Show("TransferCanvas.CanvasGroup.alpha"));
+        s.Do("click TransferWindow.PressButton", "click TransferWindow.SetInfoAndOpen 2");
+        Assert.Equal("True", s.Show("TransferCanvas.CanvasGroup.interactable"));
         Assert.Equal("LeagueOne", s.Show("LeagueGameplayManager.theLeague"));
         Assert.Equal(15, Player().currentPosInLeague);
         Assert.All(Teams(), t => Assert.Equal(0, t.Won + t.Drawn + t.Lost));
@@ -112,7 +114,9 @@ public class LeagueTests : World
 
         // A click on the first man's token, then a drag of it.
         string token = "SquadMgmtManager.playerTeamDraggables.0.";
-        s.Do("click Squad.Button.onClick.Invoke", "wait 0.2", "click " + token + "OnPointerUp", "set Input.mousePosition 22,-110,0",
+        s.Do("click Squad.Button.onClick.Invoke", "wait 0.2");
+        Assert.StartsWith("<u>ROVERS UNITED (ROV)</u>\n1. STAR STRIKER (C)\n", s.Show("SquadList.TextMeshProUGUI.text"));
+        s.Do("click " + token + "OnPointerUp", "set Input.mousePosition 22,-110,0",
              "click " + token + "OnDrag", "click " + token + "OnPointerUp", "click SquadMgmtManager.ClickedBack");
         s.Do("click Shop.ClickedButton Head");
         Assert.Equal("MENTAL PROWESS", s.Show("Shop.SectionHeader.text"));
