@@ -93,6 +93,9 @@ public static partial class Scenes
         // The skills the cutscenes unlock, locked until then.
         page = tabs.pages[2].transform;
         MinorSkillManager skills = Kit.Add<MinorSkillManager>("MinorSkillManager", page);
+        // Its canvas is drawn by the scene's camera, which places the tooltip at the anchor.
+        skills.myCanvas = Kit.Add<Canvas>("SkillsCanvas", page);
+        skills.myCanvas.worldCamera = Object.FindObjectOfType<Camera>();
         string[] types = { "Dash", "TacklePoss", "Passing", "Aftertouch", "Sprint" };
         for (int i = 0; i < types.Length; i++)
         {

@@ -93,7 +93,7 @@ public class DailyPlayMenu : MonoBehaviour
         //send off, start game
 
         theCanvasGroup.interactable = false;
-        // blocksRaycasts is left true here.
+        theCanvasGroup.blocksRaycasts = false;
         theCanvasGroup.alpha = 0;
 
         mother.transitions.TransitionEnter();

@@ -60,10 +60,10 @@ public class GraphicsMenu : MonoBehaviour
     {
         Debug.Log("gfx save");
         Screen.SetResolution(resolutions[resolutionOption].width, resolutions[resolutionOption].height, fullscreenToggle.isOn);
-        // Saves Screen.width and height, which may not yet reflect SetResolution within the same
-        // frame.
-        ES2.Save(Screen.width, "SaveData.txt?tag=ResX");
-        ES2.Save(Screen.height, "SaveData.txt?tag=ResY");
+        // Saves the chosen size, as Screen.width and height may not yet reflect SetResolution within
+        // the same frame.
+        ES2.Save(resolutions[resolutionOption].width, "SaveData.txt?tag=ResX");
+        ES2.Save(resolutions[resolutionOption].height, "SaveData.txt?tag=ResY");
         ES2.Save(fullscreenToggle.isOn, "SaveData.txt?tag=isFullscreen");
     }
 }

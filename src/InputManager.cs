@@ -147,7 +147,7 @@ public class InputManager : MonoBehaviour
     /// <summary>
     /// Returns a bracketed label such as "[A]" for the element bound to theAction. It looks at the
     /// keyboard or the first joystick, following usingMouseControls. The result is an empty string
-    /// when theAction is null, empty or not a known action.
+    /// when theAction is null, empty, not a known action or not bound on that controller.
     /// </summary>
     public string GetFriendlyInputString(string theAction)
     {
@@ -156,9 +156,9 @@ public class InputManager : MonoBehaviour
         AC = thisRewiredPlayer.controllers.Keyboard;
 
         //if the player is using joystick controls, use the joystick controls
-        if (!usingMouseControls)
+        if (!usingMouseControls && thisRewiredPlayer.controllers.Joysticks.Count > 0)
         {
-            // Assumes at least one joystick is assigned whenever the flag says gamepad.
+            // With no joystick assigned, the keyboard's binding is shown.
             AC = thisRewiredPlayer.controllers.Joysticks[0];
         }
 
@@ -175,7 +175,10 @@ public class InputManager : MonoBehaviour
                 //find the first element map that matches the ID of the action we want -, starting from the controller we care about ("AC")
                 ActionElementMap AEM = thisRewiredPlayer.controllers.maps.GetFirstElementMapWithAction(AC, IA.id, true);
                 //get our custom friendly name for the element identifier from the action element map, then return that value
-                return GetName(AEM.elementIdentifierName);
+                if (AEM != null)
+                {
+                    return GetName(AEM.elementIdentifierName);
+                }
             }
         }
 
@@ -202,7 +205,7 @@ public class InputManager : MonoBehaviour
             case "Action Bottom Row 1": theString = "A"; break;
             case "Action Bottom Row 2": theString = "B"; break;
             case "Action Top Row 1": theString = "X"; break;
-            case "Action Top Row Y": theString = "X"; break;
+            case "Action Top Row 2": theString = "Y"; break;
 
             //SHOULDERS
             case "Left Shoulder 1": theString = "LB"; break;

@@ -79,11 +79,11 @@ public class MinorSkillManager : MonoBehaviour {
             Vector2 pos;
             if (posOverride)
             {
-                // Camera.current can be null outside rendering. In that case the tooltip stays at
-                // its last position for that frame.
-                if (Camera.current != null)
+                // The anchor is projected by the camera that draws the canvas. Without one the
+                // tooltip stays at its last position.
+                if (myCanvas.worldCamera != null)
                 {
-                    RectTransformUtility.ScreenPointToLocalPointInRectangle(myCanvas.transform as RectTransform, (Vector2)Camera.current.WorldToScreenPoint(overrideAnchor.transform.position), myCanvas.worldCamera, out pos);
+                    RectTransformUtility.ScreenPointToLocalPointInRectangle(myCanvas.transform as RectTransform, (Vector2)myCanvas.worldCamera.WorldToScreenPoint(overrideAnchor.transform.position), myCanvas.worldCamera, out pos);
                     toolTipCanvasGroup.transform.position = myCanvas.transform.TransformPoint(pos);
                 }
             }

@@ -39,7 +39,10 @@ public class MusicManager : MonoBehaviour {
 			if (musicMgrInstance == null)
 				musicMgrInstance = this;
 			else
+			{
 				DestroyObject (gameObject);
+				return;
+			}
 
 			localLevel = 1;
 			musicTypeLevel = 1;
@@ -102,11 +105,11 @@ public class MusicManager : MonoBehaviour {
         // was.
         if (ourSkinMode == SkinMode.Experimental)
         {
-            string theTrackName = inGameTrackNames[Random.Range(0, inGameTrackNames.Count - 1)];
+            string theTrackName = inGameTrackNames[Random.Range(0, inGameTrackNames.Count)];
             preloadedAudio.clip = (AudioClip)Resources.Load("Music/" + theTrackName);
         }
         else if (ourSkinMode == SkinMode.DeathBall){
-            string theTrackName = inGameDBTrackNames[Random.Range(0, inGameDBTrackNames.Count - 1)];
+            string theTrackName = inGameDBTrackNames[Random.Range(0, inGameDBTrackNames.Count)];
             preloadedAudio.clip = (AudioClip)Resources.Load("Music/DBtracks/" + theTrackName);
         }
     }

@@ -11,7 +11,7 @@ public class NewsTicker : MonoBehaviour
     public TeamGenerator teamGenerator;
     private string ourText;
     private bool scroll;
-    private float speed = 0.8f;
+    private float speed = 48f;
     private List<string> allStories;
     private List<string> allTVShows;
     private List<string> allMagazines;
@@ -63,13 +63,12 @@ public class NewsTicker : MonoBehaviour
 
     void Update()
     {
-        // The text moves left by a fixed amount each frame rather than per second, so the scroll
-        // rate depends on frame rate. For example, at 0.8 per frame and 60 fps it moves 48 local
-        // units per second. Nothing stops or wraps it, so it keeps moving off to the left.
+        // The text moves left by speed local units per second (0.8 a frame at 60 fps), whatever the
+        // frame rate. Nothing stops or wraps it, so it keeps moving off to the left.
         if (scroll)
         {
             Vector3 pos = newsText.rectTransform.localPosition;
-            pos.x -= speed;
+            pos.x -= speed * Time.deltaTime;
             newsText.rectTransform.localPosition = pos;
         }
 
@@ -355,13 +354,13 @@ public class NewsTicker : MonoBehaviour
         allFootballStories.Add(s1 + " have won " + nonPlayerTPs[t1].Won.ToString() + " games, which is down on last season");
         allFootballStories.Add(s1 + " found guilty of embezzlement, judge lets them off");
         allFootballStories.Add(s1 + "'s fans set fire to stadium, killing eight");
-        allFootballStories.Add("The mascot for " + s1 + "forced to apologise for 'obscene act'");
+        allFootballStories.Add("The mascot for " + s1 + " forced to apologise for 'obscene act'");
         allFootballStories.Add("Poll finds " + s1 + "'s players 'Worst For Diving'");
         allFootballStories.Add("'If it's racist to say that then well yes I guess I am racist,' says " + s1 + "'s Manager");
         allFootballStories.Add("'I think maybe ghosts are real, there's definitely something there,' says " + s1 + "'s Manager");
-        allFootballStories.Add(s1 + "'looking forward' to rematch with " + s2);
+        allFootballStories.Add(s1 + " 'looking forward' to rematch with " + s2);
         allFootballStories.Add("Fight breaks out in " + s1 + "'s dressing room over something pathetic");
-        allFootballStories.Add(s1 + "'Potentially all ghosts, I'm not sure,' insists Chairman");
+        allFootballStories.Add(s1 + " 'Potentially all ghosts, I'm not sure,' insists Chairman");
         allFootballStories.Add(s1 + " 'hate going out to play when it's wet,' says Manager");
         allFootballStories.Add(s1 + " 'deserve much more pay and respect than this,' says Chairman");
         allFootballStories.Add(s1 + " all crash their sportscars on same night in 'unlikely' coincidence");
@@ -513,9 +512,7 @@ public class NewsTicker : MonoBehaviour
         allRules.Add("No looking like you're going to kick the ball and then at the last minute not kicing the ball, it's confusing");
         allRules.Add("No using your hands (unless you're the Goldkeeper)");
 
-        // The rule already ends in " | ", and that separator sits inside the quoted rule in the
-        // headline that uses it.
-        string s = allRules[UnityEngine.Random.Range(0, allRules.Count)] + " | ";
+        string s = allRules[UnityEngine.Random.Range(0, allRules.Count)];
         return s;
     }
 }

@@ -27,10 +27,16 @@ public class FrontEndTests : World
         s.Do("click Title.IHateFootball");
         Assert.Equal("True", s.Show("MusicPlayer.AudioSource.mute"));
         Assert.Equal("False", s.Show("MusicPlayerTitleAlt.AudioSource.mute"));
+        // Each skin's match music can be any of its tracks, the last one too.
+        string Picks(Session x) { string p = x.Do("wait 0.1"); for (int i = 0; i < 20; i++) p += x.Do("click MusicManager.PreloadTrack", "show MusicManager.preloadedAudio.clip"); return p; }
+        Assert.Contains("DBtracks/DBTrack3", Picks(s));
 
         EngineLoop.Reset();
         var next = new Session("TitleScreen");
         Assert.Equal("DeathBall", next.Show("Title.ourSkinMode"));
+        ES2.Save("Experimental", "SaveData.txt?tag=SkinMode");
+        EngineLoop.Reset();
+        Assert.Contains("Music/InGame3", Picks(new Session("TitleScreen")));
     }
 
     [Fact]

@@ -34,4 +34,14 @@ public class ModeAndSkillsTests : World
         Assert.False(skills.DashUnlocked());
         Assert.False(skills.AllSkillsUnlocked());
     }
+
+    [Fact]
+    public void ASkillChosenWithThePadShowsItsTooltipAtTheAnchor()
+    {
+        ES2.Save("Normal", "SaveData.txt?tag=SkinMode");
+        var s = new Session("PlayerSetup");
+        s.Do("set PlayerNameInput.theInputField.text Rovers", "set TeamsPerLeague.Slider.value 4", "wait 0.1", "click PlayerNameInput.BAM_enteredText",
+             "click PlayerNameInput.ConfirmTeamName", "wait 2", "set MinorSkillManager.overrideAnchor.position 300,-40,0", "click DashSkill.MinorSkill.Select", "wait 0.1");
+        Assert.Equal("(300.00, -40.00, 0.00)", s.Show("MinorSkillManager.toolTipCanvasGroup.transform.position"));
+    }
 }
