@@ -129,7 +129,9 @@ public class CurrentPlayerOffscreen : MonoBehaviour {
 
 	void HandlePlayerOnscreen()
 	{
-		ourCanvasGroup.alpha = 1f;
+		// Only in the states the panel fades in for; in others the fade above leads.
+		if (mother.gameStateMgr.currentGameState == GameState.Gameplay || mother.gameStateMgr.currentGameState == GameState.WaitingForKickOff || mother.gameStateMgr.currentGameState == GameState.Penalty_waitingForInput)
+			ourCanvasGroup.alpha = 1f;
 		arrowLocatorCanvasGroup.alpha = 0f;
 
 		Vector3 offset = new Vector3 (0, 0, -1.5f);

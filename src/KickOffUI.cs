@@ -30,7 +30,7 @@ public class KickOffUI : MonoBehaviour {
 	void Update () {
         if (inKickOff)
         {
-            if (theText.text.StartsWith("KICK OFF"))
+            if (theText.text.StartsWith("KICK OFF") || theText.text == "ENGAGE")
             {
                 theText.fontSize = Mathf.Lerp(theText.fontSize, 55f, 0.01f);
             }

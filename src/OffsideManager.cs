@@ -131,9 +131,9 @@ public class OffsideManager : MonoBehaviour {
         //set the text values of each box in the UI
         minutes = Mathf.Floor(timer / 60);
         // Example: a timer of 75.25 shows as 01:15:25.
-        seconds = timer % 60; ;
+        seconds = Mathf.Floor(timer % 60); ;
         float fraction = (timer * 100);
-        milliseconds = fraction % 100;
+        milliseconds = Mathf.Floor(fraction % 100);
 
         timerText.text = minutes.ToString("00") + ":" + seconds.ToString("00") + "<size=-12>:" + milliseconds.ToString("00") + "</size>";
     }

@@ -64,7 +64,7 @@ public class PitchManager : MonoBehaviour {
         // random colour.
         if (Random.value > 0.6f || mother.skinMgr.ourSkinMode == SkinMode.DeathBall)
         {
-            Color col = LineColours[Random.Range(0, LineColours.Count - 1)];
+            Color col = LineColours[Random.Range(0, LineColours.Count)];
             foreach (tk2dBaseSprite s in LineSprites){
                 s.color = col;
             }
@@ -262,7 +262,7 @@ public class PitchManager : MonoBehaviour {
     /// Picks one colour and applies it to all lines and pitch numbers alike.
     /// </summary>
     void SetPitchMarkingsCol(List<Color> theList){
-        Color c = theList[Random.Range(0, theList.Count - 1)];
+        Color c = theList[Random.Range(0, theList.Count)];
         foreach (tk2dBaseSprite s in LineSprites)
         {
             s.color = c;

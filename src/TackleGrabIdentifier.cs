@@ -96,6 +96,8 @@ public class TackleGrabIdentifier : MonoBehaviour
 		shouldMove = true;
 		// Stops any running fade-out so it cannot switch off the new attempt.
 		StopCoroutine("Hide");
+		// The stopped fade-out never reaches SwitchOff, so the ring is put back to 6 here.
+		ourTransform.localScale = new Vector3(6,6,1);
 		
 		isInZone = false;
 		// Each term maps 0..1 to 1..0.2, so the sum runs from 0.4 to 2. Higher skill and fear give

@@ -51,7 +51,7 @@ public class TheTimer : MonoBehaviour {
         }
 
         minutes = Mathf.Floor(timer / 60);
-        seconds = timer % 60;
+        seconds = Mathf.Floor(timer % 60);
 
         theText.text = minutes.ToString("00")+":"+seconds.ToString("00");
 
@@ -72,7 +72,7 @@ public class TheTimer : MonoBehaviour {
 
             TimeHelperHT.text = "HALF-TIME IN";
 
-            TimeHelperText.text = reverseMins.ToString("00") + ":" + reverseSecs.ToString("00");
+            TimeHelperText.text = (reverseMins + Mathf.Floor(reverseSecs / 60)).ToString("00") + ":" + (reverseSecs % 60).ToString("00");
         }
         else if(minutes >= 55 && minutes < 60)
         {
@@ -84,7 +84,7 @@ public class TheTimer : MonoBehaviour {
             // Counts down to minute 60 and the end of the match.
             TimeHelperHT.text = "HOME-TIME IN";
 
-            TimeHelperText.text = reverseMins.ToString("00") + ":" + reverseSecs.ToString("00");
+            TimeHelperText.text = (reverseMins + Mathf.Floor(reverseSecs / 60)).ToString("00") + ":" + (reverseSecs % 60).ToString("00");
 
         }
         else if (mother.gameStateMgr.currentGameState == GameState.HalfTime)

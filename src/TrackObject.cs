@@ -6,7 +6,7 @@ using Rewired;
 
 /// <summary>
 /// Copies the chosen axes of the target's world position each frame, keeps the other axes, then
-/// adds offset, so offset applies even on untracked axes.
+/// adds offset to the copied axes.
 /// </summary>
 public class TrackObject : MonoBehaviour {
 
@@ -46,9 +46,9 @@ public class TrackObject : MonoBehaviour {
             ourPos.z = toTrack.position.z;
         }
 
-        // Offset is added after copying, so it shifts tracked and untracked axes alike every
-        // frame.
-        ourPos += offset;
+        // Offset is added after copying, on the tracked axes only: added to a kept axis every
+        // frame, it would move the object further each frame.
+        ourPos += Vector3.Scale(offset, new Vector3(trackX ? 1 : 0, trackY ? 1 : 0, trackZ ? 1 : 0));
 
         ourTransform.position = ourPos;
 	}

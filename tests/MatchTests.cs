@@ -35,6 +35,9 @@ public class MatchTests : World
         Assert.Equal("3", s.Show("TeamManager.teams.1.players.Count"));
         Assert.Equal("True", s.Show("WeatherManager.IsRaining"));
         Assert.Equal("P1U", s.Show("TheScore.Team1.text"));
+        // The offside zone's clock shows whole seconds left: 9.98 s is 00:09 and 98 hundredths.
+        s.Do("click OffsideManager.SetActive true", "set OffsideManager.timer 10", "wait 0.0167");
+        Assert.Equal("00:09<size=-12>:98</size>", s.Show("OffsideManager.timerText.text"));
     }
 
     [Fact]
@@ -123,6 +126,12 @@ public class MatchTests : World
              "press Tackle", "wait 0.05", "axis MoveVertical 1", "wait 0.9", "release Tackle", "wait 0.02", "axis MoveVertical 0", "wait 0.3");
         Assert.Equal("null", s.Show("Ball.ourOwner"));
         Assert.Equal("1", s.Show("TeamManager.teams.0.Tackles"));
+        // The window is missed; a tackle on another carrier while that ring fades out starts a full ring.
+        s.Do(Stand("1.players.1", "0,0,-17.5", "0,0,-20"));
+        for (int i = 0; i < 40 && s.Show("Time.timeScale") != "1"; i++) s.Do("wait 0.05");
+        s.Do("set TeamManager.currentControlledPlayer.ourRigidbody.velocity 0,0,0", "wait 0.05", "set TeamManager.currentControlledPlayer.ourTransform.position 0,0,-20",
+             "click TeamManager.teams.1.players.1.ballManager.ourBallFinder.OwnBall Ball", "press Tackle", "wait 0.02", "axis MoveVertical 1", "wait 0.05", "release Tackle", "wait 0.1", "axis MoveVertical 0");
+        Assert.Equal("False", s.Show("TackleGrabIdentifier.isInZone"));
         // The ring shrinks in real time until the grab window opens.
         for (int i = 0; i < 40 && s.Show("TackleGrabIdentifier.isInZone") == "False"; i++) s.Do("wait 0.05");
         s.Do("press Tackle", "wait 0.05", "release Tackle", "wait 0.1");
@@ -173,5 +182,7 @@ public class MatchTests : World
         Assert.Equal("SetDBHelmet", s.Show("TeamManager.teams.0.players.0.bodyHolder.allAnims.0.state.tracks.10.animationName"));
         s.Do("wait 3");
         Assert.Equal("ENGAGE", s.Show("KickOffUI.theText.text"));
+        // Half a second on, the word has eased toward 55, not the digits' 200.
+        Assert.StartsWith("51.", s.Show("KickOffUI.theText.fontSize"));
     }
 }
