@@ -35,7 +35,7 @@ public class BallFinder : MonoBehaviour
 		
 		// Counts down in scaled time, so it pauses along with the game; the counter keeps falling
 		// past zero and is clamped only when the reset fires.
-		returnToFullIneptitudeCount -= 1f * Time.deltaTime * Time.timeScale;
+		returnToFullIneptitudeCount -= 1f * Time.deltaTime;
 		
 		if (returnToFullIneptitudeCount <= 0f && shouldReturnToFullIneptitude) {
 			returnToFullIneptitudeCount = 0f;
@@ -212,8 +212,9 @@ public class BallFinder : MonoBehaviour
 				}
 			}
 			
-			// If the goalie failed the test and got damaged, then they will bobble the ball.
-			if (theBall != null && theBall.GetIsOwned() && controller.ourPlayerType == PlayerType.Goalie && Random.value > chanceToObtain) {
+			// If the goalie failed the test and got damaged, then they will bobble the ball. A
+			// confused goalie cannot own it, so he leaves it with its owner.
+			if (theBall != null && theBall.GetIsOwned() && controller.ourPlayerType == PlayerType.Goalie && controller.confusion.confusionState != ConfusionState.Confused && Random.value > chanceToObtain) {
 				if (theBall.ourOwner.ballManager.kicking) {
 					theBall.ourOwner.ballManager.EndKicking();
 				}

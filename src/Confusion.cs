@@ -33,7 +33,7 @@ public class Confusion : MonoBehaviour
 	}
 	
 	void HandleConfusion() {
-		confusionCount -= 1f * Time.deltaTime * Time.timeScale;
+		confusionCount -= 1f * Time.deltaTime;
 		
 		if (confusionCount < 0) {
 			RemoveConfusedState();

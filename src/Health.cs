@@ -47,7 +47,7 @@ public class Health : MonoBehaviour
 	
     void HandleDamage() {
 		
-        damageCount -= 1f * Time.deltaTime * Time.timeScale;
+        damageCount -= 1f * Time.deltaTime;
 
         if (damageCount < 0) {
 		    RemoveDamagedState();

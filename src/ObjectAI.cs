@@ -334,9 +334,12 @@ public class ObjectAI : MonoBehaviour
 	public float offsideTime;
 	
 	public void SuspendState(AIState newState) {
-		suspendedState = currentState;
-		// Stickiness is cleared while the interruption runs and restored on resume.
-		stateWasSticky = stickyState;
+		// A second interruption while one runs keeps the state and stickiness saved by the first.
+		if (suspendedState == null) {
+			suspendedState = currentState;
+			// Stickiness is cleared while the interruption runs and restored on resume.
+			stateWasSticky = stickyState;
+		}
 		stickyState = false;
 		currentState = newState;
 		currentStateName = currentState.GetType().Name;
@@ -399,7 +402,7 @@ public class ObjectAI : MonoBehaviour
 				}
 			}
 		}
-		nextPositionUpdate -= 1f * Time.deltaTime * Time.timeScale;
+		nextPositionUpdate -= 1f * Time.deltaTime;
 		if (nextPositionUpdate > 0f) {
 			// We can't update our position yet even if we want to!
 			return false;
@@ -413,7 +416,7 @@ public class ObjectAI : MonoBehaviour
 	Vector3 GetClearDesiredPosition() {
 		
 		if (ClearDesPosCount > 0f) {
-			ClearDesPosCount -= 1f * Time.deltaTime * Time.timeScale;
+			ClearDesPosCount -= 1f * Time.deltaTime;
 			return desiredPosition;
 		}
 		

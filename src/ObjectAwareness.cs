@@ -38,8 +38,8 @@ public class ObjectAwareness : MonoBehaviour
         {
             return;
         }
-        // Seeds both picks with the first player, which can be this player itself; it stays the
-        // answer when it has no teammates.
+        // Seeds both picks with the first player, which can be this player itself; any teammate
+        // replaces that seed, and it stays the answer when it has no teammates.
         closestTeammate = controller.theTeamManager.teams[controller.ourTeam].players[0];
         closestTeammateToOpponentGoal = controller.theTeamManager.teams[controller.ourTeam].players[0];
 
@@ -49,13 +49,13 @@ public class ObjectAwareness : MonoBehaviour
         {
             if ( t != controller )
             {
-                if ( Vector3.Distance( myPos, t.ourTransform.position ) <
+                if ( closestTeammate == controller || Vector3.Distance( myPos, t.ourTransform.position ) <
                      Vector3.Distance( myPos, closestTeammate.ourTransform.position ) )
                 {
                     closestTeammate = t;
                 }
 
-                if ( Vector3.Distance( opponentPos, t.ourTransform.position ) <
+                if ( closestTeammateToOpponentGoal == controller || Vector3.Distance( opponentPos, t.ourTransform.position ) <
                      Vector3.Distance( opponentPos, closestTeammateToOpponentGoal.ourTransform.position ) )
                 {
                     closestTeammateToOpponentGoal = t;
@@ -72,8 +72,9 @@ public class ObjectAwareness : MonoBehaviour
         {
             return;
         }
-        // When every enemy holds the ball or none is nearer, the first enemy stays the pick even
-        // if it has the ball.
+        // Any enemy without the ball replaces a first enemy that holds it; when none is without it,
+        // the first enemy stays the pick even though it has the ball.
+        enemyWithBall = null;
         closestEnemyWithoutBall = controller.theTeamManager.teams[controller.enemyTeam].players[0];
 
         Vector3 myPos = controller.ourTransform.position;
@@ -84,12 +85,11 @@ public class ObjectAwareness : MonoBehaviour
             {
                 if ( t.ballManager.ourBall != null )
                 {
-                    // Never cleared here, so it keeps pointing at the last enemy seen with the
-                    // ball after that enemy loses it.
+                    // Cleared each frame above, so it is null once no enemy holds the ball.
                     enemyWithBall = t;
                 }
-                if ( t.ballManager.ourBall == null && Vector3.Distance( myPos, t.ourTransform.position ) <
-                              Vector3.Distance( myPos, closestEnemyWithoutBall.ourTransform.position ) )
+                if ( t.ballManager.ourBall == null && ( closestEnemyWithoutBall.ballManager.ourBall != null || Vector3.Distance( myPos, t.ourTransform.position ) <
+                              Vector3.Distance( myPos, closestEnemyWithoutBall.ourTransform.position ) ) )
                 {
                     closestEnemyWithoutBall = t;
                 }

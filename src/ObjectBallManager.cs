@@ -233,7 +233,7 @@ public class ObjectBallManager : MonoBehaviour
         }        
 
         // Scaled by time scale, so the tap window lasts longer in real time during slow motion.
-        kickTapCount += 1 * Time.deltaTime * Time.timeScale;
+        kickTapCount += 1 * Time.deltaTime;
         if ( kickTapCount < kickTapMax )
         {
             return;
@@ -475,6 +475,7 @@ public class ObjectBallManager : MonoBehaviour
     {
 
         List<ObjectController> temp = new List<ObjectController>();
+        PassCandidate = null;
         TeamProfile tp = controller.theTeamManager.teams[controller.ourTeam].ourTeamProfile;
         // Range scales with Accuracy from 0.7 to 1.5 times PassRange, cone width with Teamplay
         // from 0.7 to 1.1 times PassLookAngle.
@@ -502,7 +503,7 @@ public class ObjectBallManager : MonoBehaviour
             foreach ( ObjectController oc in temp )
             {
                 // Damaged or confused teammates are skipped; if all are skipped, PassCandidate
-                // keeps its previous value while passType still reports a pass.
+                // stays null while passType still reports a pass, so PassBall falls back to a kick.
                 if ( oc.ourHealth.healthState == HealthState.Damaged )
                 {
                     continue;
@@ -603,6 +604,7 @@ public class ObjectBallManager : MonoBehaviour
                 Vector2 ourKick = controller.aiControl.GetMoveVector( controller.mother.ball.ourTransform.position, targetPos );
 
                 controller.ballManager.DoKick( ourKick, maxKickStrength * 1.6f, 0, true );
+                if ( ourBall != null ) break; // DoKick refused the kick
 
                 if ( controller.mother.GetGameMode() == GameMode.Tourney )
                 {
@@ -641,6 +643,7 @@ public class ObjectBallManager : MonoBehaviour
                 Vector2 ourKick2 = controller.aiControl.GetMoveVector( controller.mother.ball.ourTransform.position, targetPos2 );
 
                 controller.ballManager.DoKick( ourKick2, maxKickStrength * 1.6f, 0, true );
+                if ( ourBall != null ) break; // DoKick refused the kick
 
                 // In training, receivers and enemies are left to their own states.
                 if ( !controller.mother.IsTraining() )

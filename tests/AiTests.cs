@@ -35,6 +35,8 @@ public class AiTests : World
         Assert.True(int.Parse(s.Show("TeamManager.teams.1.Passes")) > 0);
         Assert.True(int.Parse(s.Show("TeamManager.teams.1.Tackles")) > 0);
         Assert.True(float.Parse(s.Show("TeamManager.teams.1.Possession"), System.Globalization.CultureInfo.InvariantCulture) > 0);
+        // Each man's nearest teammate is another man, the first of his team too.
+        foreach (Team t in Teams.teams) foreach (ObjectController oc in t.players) Assert.NotSame(oc, oc.aiControl.awareness.closestTeammate);
     }
 
     [Fact]
@@ -70,6 +72,10 @@ public class AiTests : World
         s.Do("wait 1.5");
         Assert.True(cpu.ourTransform.position.x < 0);
         cpu.aiControl.ResumeState();
+        Assert.Equal("ScrambleForBall", cpu.aiControl.currentStateName);
+
+        // A zone that opens and closes before the men answer it: each answers, then plays on.
+        s.Do("click OffsideManager.SetActive true", "wait 0.1", "click OffsideManager.SetActive false", "wait 18");
         Assert.Equal("ScrambleForBall", cpu.aiControl.currentStateName);
     }
 
