@@ -152,7 +152,7 @@ public class SquadMgmtManager : MonoBehaviour
 			string bpost = currentDrag == null ? string.Empty : currentDrag.positionInList == i ? "</b>" : string.Empty;
 
 			teambuttonList.playerButtons[i].GetComponentInChildren<TextMeshProUGUI>().text = bpre + (i + 1).ToString() + ". " + tp.AllPlayerNames[i].ToUpper() + cap + gk + bpost;
-			teamList.text += bpre + (i + 1).ToString() + ". " + tp.AllPlayerNames[i].ToUpper() + cap + gk + bpost + "\n";
+			teamList.text += teambuttonList.playerButtons[i].GetComponentInChildren<TextMeshProUGUI>().text + "\n";
 		}
 
 		frontPageTeamList.text = teamList.text;

@@ -28,6 +28,7 @@ public class FrontEndTests : World
         Assert.Equal("True", s.Show("MusicPlayer.AudioSource.mute"));
         Assert.Equal("False", s.Show("MusicPlayerTitleAlt.AudioSource.mute"));
         // Each skin's match music can be any of its tracks, the last one too.
+        Random.InitState(1);
         string Picks(Session x) { string p = x.Do("wait 0.1"); for (int i = 0; i < 20; i++) p += x.Do("click MusicManager.PreloadTrack", "show MusicManager.preloadedAudio.clip"); return p; }
         Assert.Contains("DBtracks/DBTrack3", Picks(s));
 
