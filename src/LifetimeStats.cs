@@ -44,11 +44,13 @@ public class LifetimeStats : MonoBehaviour {
 			wins = (float)pT.Won / (float)(pT.Won + pT.Lost + pT.Drawn);
 
 		// Each ratio is own over own plus against, so 6 goals for and 2 against gives 0.75.
-		if (ES2.Load<int>("TeamProfiles.txt?tag=LifetimeGoals") + ES2.Load<int>("TeamProfiles.txt?tag=LifetimeGoalsAgainst") != 0)
-			goals = (float)ES2.Load<int>("TeamProfiles.txt?tag=LifetimeGoals") / (float)(ES2.Load<int>("TeamProfiles.txt?tag=LifetimeGoals") + ES2.Load<int>("TeamProfiles.txt?tag=LifetimeGoalsAgainst"));
+		int totalGoals = ES2.Load<int>("TeamProfiles.txt?tag=LifetimeGoals") + ES2.Load<int>("TeamProfiles.txt?tag=LifetimeGoalsAgainst");
+		if (totalGoals != 0)
+			goals = (float)ES2.Load<int>("TeamProfiles.txt?tag=LifetimeGoals") / (float)totalGoals;
 
-		if (ES2.Load<int>("TeamProfiles.txt?tag=LifetimePossession") + ES2.Load<int>("TeamProfiles.txt?tag=LifetimePossessionAgainst") != 0)
-			possession = (float)ES2.Load<int>("TeamProfiles.txt?tag=LifetimePossession") / (float)(ES2.Load<int>("TeamProfiles.txt?tag=LifetimePossession") + ES2.Load<int>("TeamProfiles.txt?tag=LifetimePossessionAgainst"));
+		int totalPossession = ES2.Load<int>("TeamProfiles.txt?tag=LifetimePossession") + ES2.Load<int>("TeamProfiles.txt?tag=LifetimePossessionAgainst");
+		if (totalPossession != 0)
+			possession = (float)ES2.Load<int>("TeamProfiles.txt?tag=LifetimePossession") / (float)totalPossession;
 
 		int totalPenalties = ES2.Load<int> ("TeamProfiles.txt?tag=LifetimePenalties") + ES2.Load<int> ("TeamProfiles.txt?tag=LifetimePenaltiesAgainst");
 		// Penalties are guarded against zero totals, leaving the pie at 0.
