@@ -60,7 +60,7 @@ public class LifetimeStats : MonoBehaviour {
 
 		if (ES2.Exists ("SaveData.txt?tag=Romance")) {
 			// A stored value of 3 gives 0.5; the divisor 6 fixes which value counts as full.
-			love = (float)(float)ES2.Load<int> ("SaveData.txt?tag=Romance") / 6f;
+			love = (float)ES2.Load<int> ("SaveData.txt?tag=Romance") / 6f;
 		}
 		CreatePie ("WINS", wins);
 		CreatePie ("GOALS", goals);
