@@ -239,7 +239,7 @@ public class TrainingManager : MonoBehaviour
             s.color = bigRingColour;
         }
 
-		thePlayer = GameObject.Instantiate(playerPrefab, Vector3.zero, Quaternion.identity) as ObjectController;
+		thePlayer = Instantiate(playerPrefab, Vector3.zero, Quaternion.identity);
 
         thePlayer.Setup(mother, kickBar, tackleBar, 0, Color.red, PlayerType.Striker, mother.teamManager, mother.teamManager.skinTones[0], mother.teamManager.hairColours[0]);
 		thePlayer.tackleController.tacklingLocked = true;
@@ -467,7 +467,7 @@ public class TrainingManager : MonoBehaviour
 "\nIf there's no one to pass to in the direction you're running, you can instead do a Quick Pass to anyone nearby, even if they're behind you!" +
 "\nTO PASS THE BALL, just tap " + (InputManager.I.usingMouseControls ? "LeftMouse" : InputManager.I.GetFriendlyInputString("Kick")) + " when the Passing Line is visible.");
 		yield return new WaitForSeconds(0.5f * quickness);
-		teammate = GameObject.Instantiate(playerPrefab, thePlayer.transform.position + new Vector3(10f,0f,2f), Quaternion.identity) as ObjectController;
+		teammate = Instantiate(playerPrefab, thePlayer.transform.position + new Vector3(10f,0f,2f), Quaternion.identity);
             teammate.Setup(mother, kickBar, tackleBar, 0, Color.red, PlayerType.Striker, mother.teamManager, mother.teamManager.skinTones[0], mother.teamManager.hairColours[0]);
 		teammate.aiControl.UseCoach = false;
 		teammate.tackleController.tacklingLocked = true;
@@ -553,7 +553,7 @@ public class TrainingManager : MonoBehaviour
             thePlayer.ourTransform.position = mother.pitchManager.CentrePoint.position;
         yield return new WaitForSeconds(2f * quickness);
 
-		enemyMan = Instantiate(playerPrefab, thePlayer.transform.position + new Vector3(10, 0, 2), Quaternion.identity) as ObjectController;
+		enemyMan = Instantiate(playerPrefab, thePlayer.transform.position + new Vector3(10, 0, 2), Quaternion.identity);
         enemyMan.Setup(mother, kickBar, tackleBar, 0, Color.blue, PlayerType.Striker, mother.teamManager, mother.teamManager.skinTones[0], mother.teamManager.hairColours[0]);
 		enemyMan.aiControl.UseCoach = false;
 		enemyMan.ourTeam = 1;
