@@ -40,7 +40,7 @@ public class ExtraTimeIcon : MonoBehaviour {
 				AudioController.Play("ExtraTimeCollect");
 				Destroy(ourRays);
 				// Random.Range with ints excludes the maximum, so this adds 240, 300, 360 or 420.
-				MonoBehaviour.FindObjectOfType<Mother>().theTimer.AddTime(60 * Random.Range(4, 8));
+				FindObjectOfType<Mother>().theTimer.AddTime(60 * Random.Range(4, 8));
 			}
         }
 	}
