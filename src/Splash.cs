@@ -48,7 +48,7 @@ public class Splash : MonoBehaviour
 
 		logo.localScale = new Vector3(size,size,size);
 
-		canvasGroup.alpha = Mathf.Lerp(canvasGroup.alpha, fadeIn ? 1 : 0, fadeIn ?0.1f : 0.1f);
+		canvasGroup.alpha = Mathf.Lerp(canvasGroup.alpha, fadeIn ? 1 : 0, 0.1f);
 
 	} 
 }
