@@ -135,7 +135,7 @@ public class TheGym : MonoBehaviour {
 
 
 
-		string type2 = g.name;
+		string discipline = g.name;
 		// The popup is placed over the pressed button and scaled to 1 after parenting, so the
 		// parent's scale does not shrink it.
 		StatIncrease currentStat = Instantiate(statPrefab, transform.position, Quaternion.Euler(new Vector3(90,0,0)));
@@ -144,7 +144,7 @@ public class TheGym : MonoBehaviour {
 		currentStat.transform.position = g.transform.position;
 		// Applies the increase before funds are deducted; both are saved only after both have
 		// changed.
-		currentStat.Setup (IncreaseAStat(type2) + " INCREASED");
+		currentStat.Setup (IncreaseAStat(discipline) + " INCREASED");
 
 		GoalsToSpend -= g.ourCost;
 
