@@ -93,9 +93,9 @@ public class SkinManager : MonoBehaviour
     /// </summary>
     void SetDeathBallFX()
     {
-        foreach(SimpleSkinObject score in skins)
+        foreach(SimpleSkinObject skin in skins)
         {
-            score.SetSkinMode(SkinMode.DeathBall);
+            skin.SetSkinMode(SkinMode.DeathBall);
         }
 
         foreach(ParticleSystem particulars in particlesToChange)
