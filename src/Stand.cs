@@ -42,7 +42,7 @@ public class Stand : MonoBehaviour {
             {
                 // Spreads the slots evenly over a full circle, e.g. 200 slots gives about 1.8
                 // degrees each.
-                float inter = ((float)i) * 3.1415927f * 2f / ((float)amount);
+                float inter = ((float)i) * Mathf.PI * 2f / ((float)amount);
                 Vector3 spawnpos = new Vector3(Mathf.Cos(inter), 0f, Mathf.Sin(inter)) * ((mother.pitchManager.PitchDiameter + standDist + (height * s)) / 2f);
 
                 float allowanceX = 25;
