@@ -32,7 +32,7 @@ public class MouseLook : MonoBehaviour
 
     void Place()
     {
-        float a = aim * Mathf.Deg2Rad;
-        nubbin.position = controller.ourTransform.position + new Vector3(Mathf.Sin(a), 0, Mathf.Cos(a)) * distance;
+        float radians = aim * Mathf.Deg2Rad;
+        nubbin.position = controller.ourTransform.position + new Vector3(Mathf.Sin(radians), 0, Mathf.Cos(radians)) * distance;
     }
 }

@@ -65,8 +65,8 @@ public class ObjectDash : MonoBehaviour
     /// </summary>
     void Dash(int side)
     {
-        float a = controller.Angle * Mathf.Deg2Rad;
-        Vector3 right = new Vector3(Mathf.Cos(a), 0, -Mathf.Sin(a));
+        float radians = controller.Angle * Mathf.Deg2Rad;
+        Vector3 right = new Vector3(Mathf.Cos(radians), 0, -Mathf.Sin(radians));
         controller.ourRigidbody.velocity = right * side * dashSpeed;
         controller.SetObjectState(ObjectState.Dashing);
         canDash = false;
