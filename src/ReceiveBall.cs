@@ -9,7 +9,7 @@ public class ReceiveBall : AIState
     Vector3 receivePosition;
     float giveUpAt;
 
-    public ReceiveBall(UnityEngine.Vector3 receivePosition)
+    public ReceiveBall(Vector3 receivePosition)
     {
         this.receivePosition = receivePosition;
     }
