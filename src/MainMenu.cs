@@ -185,10 +185,10 @@ public class MainMenu : MonoBehaviour {
 
     public void OnPointerSelect(BaseEventData data)
     {
-        PointerEventData data2 = data as PointerEventData;
+        PointerEventData pointerData = data as PointerEventData;
 
         // Selects the nearest selectable ancestor of the hovered object, so hovering a child label
         // selects its button.
-        EventSystem.current.SetSelectedGameObject(data2.pointerEnter.GetComponentInParent<Selectable>().gameObject);
+        EventSystem.current.SetSelectedGameObject(pointerData.pointerEnter.GetComponentInParent<Selectable>().gameObject);
     }
 }
