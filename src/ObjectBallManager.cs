@@ -524,14 +524,14 @@ public class ObjectBallManager : MonoBehaviour
         }
         else
         {
-            foreach ( Collider oc in controller.ourFOV.GetAllTargetsInRadius( Maths.GetFloatAsBetween( tp.Accuracy, 0, 1, PassRange * .7f, PassRange * 1.5f ) / 3, PassLookAngle, controller.Angle ) )
+            foreach ( Collider col in controller.ourFOV.GetAllTargetsInRadius( Maths.GetFloatAsBetween( tp.Accuracy, 0, 1, PassRange * .7f, PassRange * 1.5f ) / 3, PassLookAngle, controller.Angle ) )
             {
-                ObjectController oc3 = oc.gameObject.GetComponent<ObjectController>();
-                if ( oc3 != null )
+                ObjectController oc = col.gameObject.GetComponent<ObjectController>();
+                if ( oc != null )
                 {
-                    if ( oc3.ourTeam == controller.ourTeam )
+                    if ( oc.ourTeam == controller.ourTeam )
                     {
-                        temp.Add( oc3 );
+                        temp.Add( oc );
                     }
                 }
             }
