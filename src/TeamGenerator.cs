@@ -18,9 +18,9 @@ public class TeamGenerator : MonoBehaviour
     static readonly string[] places = { "Muckton", "Sludgeford", "Grimbly", "Puddlecombe", "Dampton", "Kettleby", "Soggington", "Boggart", "Wretchley", "Clumpton", "Drizzleby", "Scuffham", "Mudbury", "Thudmoor", "Gravelhurst", "Nettleby", "Crumpley", "Blustow", "Yawnford", "Splodge" };
     static readonly string[] suffixes = { "Rovers", "Athletic", "Wanderers", "Town", "City", "Albion", "Rangers", "Hotspur", "Thistle", "Argyle" };
 
-    public TeamProfile GenerateByFloat(float f)
+    public TeamProfile GenerateByFloat(float ineptitude)
     {
-        return Generate(f, positionsPerTeam);
+        return Generate(ineptitude, positionsPerTeam);
     }
 
     /// <summary>
@@ -52,7 +52,7 @@ public class TeamGenerator : MonoBehaviour
         SaveTeams();
     }
 
-    TeamProfile Generate(float f, int names)
+    TeamProfile Generate(float ineptitude, int nameCount)
     {
         var p = new TeamProfile();
         string place = places[Random.Range(0, places.Length)];
@@ -60,34 +60,34 @@ public class TeamGenerator : MonoBehaviour
         p.TinyTeamName = place.Substring(0, 3).ToUpper();
         p.teamColour = ColorHelper.RandomBrightColor();
 
-        p.Aggression = Skill(f);
-        p.Teamplay = Skill(f);
-        p.Spread = Skill(f);
-        p.StrikerResponse = Skill(f);
-        p.BlockerResponse = Skill(f);
-        p.Cool = Skill(f);
-        p.Speed = Skill(f);
-        p.KickStrength = Skill(f);
-        p.Aftertouch = Skill(f);
-        p.Accuracy = Skill(f);
-        p.TacklePossessionSkill = Skill(f);
-        p.TacklePossessionEvade = Skill(f);
-        p.TackleFear = Skill(f);
-        p.BaseMarkResponsiveness = Skill(f);
-        p.Intimidation = Skill(f);
-        p.GoalieRetrieveDist = Skill(f);
-        p.GoalieResponse = Skill(f);
-        p.GoalieSpeedMultiplier = Skill(f);
-        p.GoalieBallFinderSkill = Skill(f);
-        // Ineptitude rises with f where every other value falls.
-        p.GoalieIneptitude = 1 - Skill(f);
+        p.Aggression = Skill(ineptitude);
+        p.Teamplay = Skill(ineptitude);
+        p.Spread = Skill(ineptitude);
+        p.StrikerResponse = Skill(ineptitude);
+        p.BlockerResponse = Skill(ineptitude);
+        p.Cool = Skill(ineptitude);
+        p.Speed = Skill(ineptitude);
+        p.KickStrength = Skill(ineptitude);
+        p.Aftertouch = Skill(ineptitude);
+        p.Accuracy = Skill(ineptitude);
+        p.TacklePossessionSkill = Skill(ineptitude);
+        p.TacklePossessionEvade = Skill(ineptitude);
+        p.TackleFear = Skill(ineptitude);
+        p.BaseMarkResponsiveness = Skill(ineptitude);
+        p.Intimidation = Skill(ineptitude);
+        p.GoalieRetrieveDist = Skill(ineptitude);
+        p.GoalieResponse = Skill(ineptitude);
+        p.GoalieSpeedMultiplier = Skill(ineptitude);
+        p.GoalieBallFinderSkill = Skill(ineptitude);
+        // GoalieIneptitude rises with ineptitude where every other value falls.
+        p.GoalieIneptitude = 1 - Skill(ineptitude);
 
         for (int i = 0; i < positionsPerTeam; i++)
         {
             // x across the pitch, z back from the centre line toward the team's own goal.
             p.PlayerPosOffsets.Add(new Vector3(Random.Range(-18f, 18f), 0, Random.Range(6f, 30f)));
         }
-        for (int i = 0; i < names; i++)
+        for (int i = 0; i < nameCount; i++)
         {
             p.AllPlayerNames.Add(nameGenerator.GenerateName());
         }
