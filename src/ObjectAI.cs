@@ -101,20 +101,20 @@ public class ObjectAI : MonoBehaviour
 			return false;
 		
 		// True whenever the ball is free or held by our team, wherever it is on the pitch.
-		bool ballOwnedOrFreeAndInOurSide = 
-			!(controller.mother.ball.GetIsOwned()) || controller.mother.ball.ourOwner.ourTeam == controller.ourTeam;
+		bool ballFreeOrOurs = 
+			!controller.mother.ball.GetIsOwned() || controller.mother.ball.ourOwner.ourTeam == controller.ourTeam;
 
 		Vector3 ballPos = controller.mother.ball.ourTransform.position;
 
 		// The desired position is nearer the opponents goal than the ball and the ball is free or ours, OR
-		if (ballOwnedOrFreeAndInOurSide &&
+		if (ballFreeOrOurs &&
 			Mathf.Abs(desiredPosition.z - opponentGoal.ourTransform.position.z)
 		    < Mathf.Abs(ballPos.z - opponentGoal.ourTransform.position.z)) {
 			return true;
 		}
 
 		// The desired position is nearer our goal than the ball and the opponents own the ball
-		if (!ballOwnedOrFreeAndInOurSide &&
+		if (!ballFreeOrOurs &&
 			Mathf.Abs(desiredPosition.z - ourGoal.ourTransform.position.z)
 		    < Mathf.Abs(ballPos.z - ourGoal.ourTransform.position.z)) {
 			return true;
