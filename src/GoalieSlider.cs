@@ -20,15 +20,15 @@ public class GoalieSlider : MonoBehaviour
         val = Maths.GetFloatAsBetween(ourBF.goalieIneptitudeActual,0f, ourBF.maxGoalieIneptitude,0f,1f);
         slider.value = val;
 
-        bool showScoreBoard = true;
+        bool showSlider = true;
 
         // Fades out in every state except Gameplay.
         if (ourBF.controller.mother.gameStateMgr.currentGameState != GameState.Gameplay)
         {
-            showScoreBoard = false;
+            showSlider = false;
         }
 
-        group.alpha = Mathf.Lerp(group.alpha, showScoreBoard ? 1 : 0, 0.1f);
+        group.alpha = Mathf.Lerp(group.alpha, showSlider ? 1 : 0, 0.1f);
     }
 
     public void NotAGoalie()
