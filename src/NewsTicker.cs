@@ -472,8 +472,7 @@ public class NewsTicker : MonoBehaviour
 
         // Team stories end in " | ", while player stories end in "  |  ". The two kinds are spaced
         // slightly differently in the ticker.
-        string s = allFootballStories[UnityEngine.Random.Range(0, allFootballStories.Count)] + " | ";
-        return s;
+        return allFootballStories[UnityEngine.Random.Range(0, allFootballStories.Count)] + " | ";
     }
 
     /// <summary>
@@ -483,8 +482,8 @@ public class NewsTicker : MonoBehaviour
     private string GetLargeSumOfMoney()
     {
         int r = UnityEngine.Random.Range(2, 9);
-        int r2 = r * 100000;
-        return "£" + r2.ToString("#,###");
+        int amount = r * 100000;
+        return "£" + amount.ToString("#,###");
     }
 
     private string GetRandomRule()
@@ -512,7 +511,6 @@ public class NewsTicker : MonoBehaviour
         allRules.Add("No looking like you're going to kick the ball and then at the last minute not kicing the ball, it's confusing");
         allRules.Add("No using your hands (unless you're the Goldkeeper)");
 
-        string s = allRules[UnityEngine.Random.Range(0, allRules.Count)];
-        return s;
+        return allRules[UnityEngine.Random.Range(0, allRules.Count)];
     }
 }
