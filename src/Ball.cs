@@ -62,10 +62,10 @@ public class Ball : MonoBehaviour
     }
 
     /// <summary>
-    /// Launches the ball along the ground velocity (x, z) with an upward speed of kickHeight. A
-    /// launch (a big kick) cannot be collected by outfield players for a moment.
+    /// Launches the ball along the ground velocity (x, z) with an upward speed of kickHeight. With
+    /// tempPreventCollection (a big kick), it cannot be collected by outfield players for a moment.
     /// </summary>
-    public void Kick(Vector2 velocity, float kickHeight, Vector3 kickedFrom, bool galLaunch)
+    public void Kick(Vector2 velocity, float kickHeight, Vector3 kickedFrom, bool tempPreventCollection)
     {
         if (ourOwner != null)
         {
@@ -87,7 +87,7 @@ public class Ball : MonoBehaviour
         ourRigidbody.velocity = new Vector3(velocity.x, kickHeight, velocity.y);
         aftertouchCount = lastOwner != null && lastOwner.UnderInputControl ? aftertouchTime : 0;
 
-        if (galLaunch)
+        if (tempPreventCollection)
         {
             IsCollectible = false;
             uncollectibleCount = uncollectibleTime;

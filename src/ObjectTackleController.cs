@@ -209,7 +209,7 @@ public class ObjectTackleController : MonoBehaviour
 						{
 							Vector3 aTo = controller.ourTransform.position - component.ourTransform.position;
 							Vector3 a = aTo.normalized * -1f * controller.ourRigidbody.velocity.magnitude;
-							component.Kick(new Vector2(a.x, a.z), 0f, component.ourTransform.position, galLaunch: false);
+							component.Kick(new Vector2(a.x, a.z), 0f, component.ourTransform.position, tempPreventCollection: false);
 							controller.mother.XPmgr.AddXP(controller, 30, component.ourTransform.position);
 							controller.SetObjectState(ObjectState.ImpotentTackling);
 							component.lastOwner = controller;
@@ -485,6 +485,6 @@ public class ObjectTackleController : MonoBehaviour
 			// collect the ball it just kicked.
 			controller.ballManager.CanOwnBall = false;
 		}
-		b.Kick(new Vector2(vector.x, vector.z) * 1.8f, Random.Range(5, 7), b.ourTransform.position, galLaunch: false);
+		b.Kick(new Vector2(vector.x, vector.z) * 1.8f, Random.Range(5, 7), b.ourTransform.position, tempPreventCollection: false);
 	}
 }
