@@ -307,21 +307,20 @@ public class ObjectTackleController : MonoBehaviour
 			controller.mother.cinematics.Stop();
 			chargingTackle = false;
 			controller.mother.bulletTimeManager.TryEndBulletTime(controller, "Tackle");
-			controller.tackleBar.setInUse(b: false);
+			controller.tackleBar.setInUse(false);
 		}
 		else if (controller.mother.gameStateMgr.currentGameState != GameState.Gameplay)
 		{
 			controller.mother.cinematics.Stop();
 			chargingTackle = false;
 			controller.mother.bulletTimeManager.TryEndBulletTime(controller, "Tackle");
-			controller.tackleBar.setInUse(b: false);
+			controller.tackleBar.setInUse(false);
 		}
 		else
 		{
 			// Degrees from up, negated so that rotating Vector2.up by this angle about z points
-			// along the move vector. For example, move (1,0) gives -90. 57.29578 is degrees per
-			// radian.
-			angle = Mathf.Atan2(controller.MoveVector.x, controller.MoveVector.y) * 57.29578f * -1f;
+			// along the move vector. For example, move (1,0) gives -90.
+			angle = Mathf.Atan2(controller.MoveVector.x, controller.MoveVector.y) * Mathf.Rad2Deg * -1f;
 			if (InputManager.I.usingMouseControls)
 			{
 				float mouseHorizontalValue = InputManager.I.GetMouseHorizontalValue();
@@ -355,7 +354,7 @@ public class ObjectTackleController : MonoBehaviour
 				return;
 			}
 			controller.tackleBar.SetAmount(TackleStrength / TackleMeterMultiplier);
-			controller.tackleBar.setInUse(b: true);
+			controller.tackleBar.setInUse(true);
 			if (!controller.mother.cinematics.IsPlaying)
 			{
 				controller.mother.DoCinematicFocus(controller.ourTransform, 0.1f, -1f, 1.3f);
@@ -365,7 +364,7 @@ public class ObjectTackleController : MonoBehaviour
 
 	public void DoChargedTackleAtVector(Vector2 v, float charge)
 	{
-		float num = Mathf.Atan2(v.x, v.y) * 57.29578f * -1f;
+		float num = Mathf.Atan2(v.x, v.y) * Mathf.Rad2Deg * -1f;
 		TackleStrength = charge;
 		DoChargedTackle(num);
 	}
@@ -387,15 +386,15 @@ public class ObjectTackleController : MonoBehaviour
 			inTackle = true;
 			if (controller.mother.teamManager.currentControlledPlayer == controller)
 			{
-				Object.Instantiate(tackleGOfx, controller.ourTransform.position, Quaternion.identity);
+				Instantiate(tackleGOfx, controller.ourTransform.position, Quaternion.identity);
 			}
 			if (controller.mother.weatherManager.IsRaining())
 			{
-				tackleRainFX.SetActive(value: true);
+				tackleRainFX.SetActive(true);
 			}
 			// Points the trail sprite along the slide. The 90 on x lays it flat on the pitch.
-			float value = Mathf.Atan2(dir.x, dir.z) * 57.29578f * -1f;
-			currentClippedTackleSprite = Object.Instantiate(clippedTackleFXprefab, base.transform.position, Quaternion.Euler(new Vector3(90f, 0f, value + 90f)));
+			float value = Mathf.Atan2(dir.x, dir.z) * Mathf.Rad2Deg * -1f;
+			currentClippedTackleSprite = Instantiate(clippedTackleFXprefab, transform.position, Quaternion.Euler(new Vector3(90f, 0f, value + 90f)));
 			controller.MoveVector = new Vector2(dir.x, dir.z);
 			controller.SetObjectState(ObjectState.Tackling);
 			controller.LookAt(controller.mother.ball.ourTransform.position);
@@ -423,7 +422,7 @@ public class ObjectTackleController : MonoBehaviour
 		controller.ourRigidbody.velocity = Vector3.zero;
 		if (controller.mother.weatherManager.IsRaining())
 		{
-			tackleRainFX.SetActive(value: false);
+			tackleRainFX.SetActive(false);
 		}
 		if (controller.UnderInputControl)
 		{
@@ -444,7 +443,7 @@ public class ObjectTackleController : MonoBehaviour
 			controller.mother.bulletTimeManager.TryEndBulletTime(controller, "Tackle");
 		}
 		controller.MoveVector = Vector2.zero;
-		controller.tackleBar.setInUse(b: false);
+		controller.tackleBar.setInUse(false);
 		TackleStrength = 0f;
 		controller.mother.cinematics.Stop();
 		chargeTime = 0f;
