@@ -146,9 +146,9 @@ public class ObjectTackleController : MonoBehaviour
 		// 0 to 30 onto a clip width of 0 to 1. For example, 15 units shows half.
 		if (currentClippedTackleSprite != null && controller.GetObjectState() == ObjectState.Tackling)
 		{
-			float value = Vector3.Distance(controller.ourTransform.position, currentClippedTackleSprite.transform.position);
-			float floatAsBetween = Maths.GetFloatAsBetween(value, 0f, 30f, 0f, 1f);
-			currentClippedTackleSprite.ClipRect = new Rect(0f, 0f, floatAsBetween, 1f);
+			float slideDistance = Vector3.Distance(controller.ourTransform.position, currentClippedTackleSprite.transform.position);
+			float clipWidth = Maths.GetFloatAsBetween(slideDistance, 0f, 30f, 0f, 1f);
+			currentClippedTackleSprite.ClipRect = new Rect(0f, 0f, clipWidth, 1f);
 		}
 		// Charging needs no ball, an Idle or ChargingTackle state, human control and a centred
 		// right stick.
@@ -183,8 +183,8 @@ public class ObjectTackleController : MonoBehaviour
 		{
 			// The slide decays toward zero by a factor of 3 per second, or 1.5 in rain, so wet
 			// slides run longer. The tackle ends once speed is 1 or less.
-			float num = ((!controller.mother.weatherManager.IsRaining()) ? 3f : 1.5f);
-			controller.ourRigidbody.velocity = Vector3.Lerp(controller.ourRigidbody.velocity, Vector3.zero, num * Time.deltaTime);
+			float slideDecay = ((!controller.mother.weatherManager.IsRaining()) ? 3f : 1.5f);
+			controller.ourRigidbody.velocity = Vector3.Lerp(controller.ourRigidbody.velocity, Vector3.zero, slideDecay * Time.deltaTime);
 			Vector3 velocity = controller.ourRigidbody.velocity;
 			if (velocity.magnitude <= 1f)
 			{
@@ -193,40 +193,40 @@ public class ObjectTackleController : MonoBehaviour
 			if (controller.GetObjectState() == ObjectState.Tackling)
 			{
 				// Copied to an array because the sensor list is changed inside this loop.
-				Collider[] array = sensor.collidersInTrigger.ToArray();
-				foreach (Collider collider in array)
+				Collider[] colliders = sensor.collidersInTrigger.ToArray();
+				foreach (Collider collider in colliders)
 				{
 					if (!(collider.gameObject.layer == LayerMask.NameToLayer("Ball")))
 					{
 						continue;
 					}
-					Ball component = collider.GetComponent<Ball>();
-					if (component != null)
+					Ball ball = collider.GetComponent<Ball>();
+					if (ball != null)
 					{
 						// A loose ball is shoved away from the tackler at the tackler's speed. The
 						// tackle then turns impotent.
-						if (!component.GetIsOwned() && component.IsCollectible)
+						if (!ball.GetIsOwned() && ball.IsCollectible)
 						{
-							Vector3 aTo = controller.ourTransform.position - component.ourTransform.position;
-							Vector3 a = aTo.normalized * -1f * controller.ourRigidbody.velocity.magnitude;
-							component.Kick(new Vector2(a.x, a.z), 0f, component.ourTransform.position, tempPreventCollection: false);
-							controller.mother.XPmgr.AddXP(controller, 30, component.ourTransform.position);
+							Vector3 toTackler = controller.ourTransform.position - ball.ourTransform.position;
+							Vector3 shove = toTackler.normalized * -1f * controller.ourRigidbody.velocity.magnitude;
+							ball.Kick(new Vector2(shove.x, shove.z), 0f, ball.ourTransform.position, tempPreventCollection: false);
+							controller.mother.XPmgr.AddXP(controller, 30, ball.ourTransform.position);
 							controller.SetObjectState(ObjectState.ImpotentTackling);
-							component.lastOwner = controller;
+							ball.lastOwner = controller;
 						}
-						if (!component.GetIsOwned())
+						if (!ball.GetIsOwned())
 						{
 							continue;
 						}
-						if (component.GetIsOwned() && component.ourOwner.objectDash.hasDashImmunity)
+						if (ball.GetIsOwned() && ball.ourOwner.objectDash.hasDashImmunity)
 						{
 							continue;
 						}
 						// A goalie holding the ball is only tackled when the tackler's speed is
 						// above 40 and a random roll falls under that team's GoalieIneptitude.
-						if (component.ourOwner.ourPlayerType == PlayerType.Goalie)
+						if (ball.ourOwner.ourPlayerType == PlayerType.Goalie)
 						{
-							if (component.ourOwner.ourPlayerType != PlayerType.Goalie || !(controller.ourRigidbody.velocity.magnitude > 40f) || !(Random.value < controller.mother.teamManager.teams[component.ourOwner.ourTeam].ourTeamProfile.GetAIValue("GoalieIneptitude")))
+							if (ball.ourOwner.ourPlayerType != PlayerType.Goalie || !(controller.ourRigidbody.velocity.magnitude > 40f) || !(Random.value < controller.mother.teamManager.teams[ball.ourOwner.ourTeam].ourTeamProfile.GetAIValue("GoalieIneptitude")))
 							{
 								continue;
 							}
@@ -237,21 +237,21 @@ public class ObjectTackleController : MonoBehaviour
 						{
 							controller.mother.bulletTimeManager.StartBulletTime(0.01f, "TackleGrab");
 							StartCoroutine("EndTackleGrabBT");
-							controller.mother.tackleGrabIdentifier.GoTackle(controller, controller.mother.teamManager.teams[component.ourOwner.ourTeam].ourTeamProfile.TacklePossessionEvade);
-							component.lastOwner = controller;
+							controller.mother.tackleGrabIdentifier.GoTackle(controller, controller.mother.teamManager.teams[ball.ourOwner.ourTeam].ourTeamProfile.TacklePossessionEvade);
+							ball.lastOwner = controller;
 							inRecentTackle = true;
 						}
-						if (component.GetIsOwned() && component.ourOwner.ballManager.kicking)
+						if (ball.GetIsOwned() && ball.ourOwner.ballManager.kicking)
 						{
 							controller.ballManager.ourBallFinder.snagBallFX.Emit(5);
 							AudioController.Play("TackleFail");
-							component.ourOwner.ballManager.EndKicking();
+							ball.ourOwner.ballManager.EndKicking();
 						}
-						DoBallRelease(component);
+						DoBallRelease(ball);
 						// Removed from the sensor so the same ball is not tackled again until it
 						// re-enters the trigger.
 						sensor.collidersInTrigger.Remove(collider);
-						controller.mother.XPmgr.AddXP(controller, 22, component.ourTransform.position);
+						controller.mother.XPmgr.AddXP(controller, 22, ball.ourTransform.position);
 						controller.mother.teamManager.teams[controller.ourTeam].Tackles++;
 						// An AI tackler keeps the ball outright when its team's
 						// TacklePossessionSkill beats the other team's TackleFear.
@@ -279,15 +279,15 @@ public class ObjectTackleController : MonoBehaviour
 		if (controller.ourTeam != controller.mother.teamManager.playerTeam || !(controller.mother.teamManager.currentControlledPlayer != null) || controller.mother.teamManager.currentControlledPlayer.ourHealth.healthState != HealthState.Alive || controller.mother.teamManager.currentControlledPlayer.confusion.confusionState != ConfusionState.None)
 		{
 			// Aims 3 units ahead of a carried ball, along its owner's direction of travel.
-			Vector3 zero = Vector3.zero;
+			Vector3 leadOffset = Vector3.zero;
 			if (controller.mother.ball.ourOwner != null)
 			{
-				zero = controller.mother.ball.ourOwner.ourRigidbody.velocity.normalized * 3f;
+				leadOffset = controller.mother.ball.ourOwner.ourRigidbody.velocity.normalized * 3f;
 			}
-			Vector2 vector = controller.aiControl.GetMoveVector(controller.ourTransform.position, controller.mother.ball.ourTransform.position + zero);
+			Vector2 aimVector = controller.aiControl.GetMoveVector(controller.ourTransform.position, controller.mother.ball.ourTransform.position + leadOffset);
 			// Uses half to two-thirds of max strength. With a max of 60 that is 30 to 40.
 			TackleStrength = maxTackleStrength / Random.Range(1.5f, 2f);
-			DoChargedTackleAtVector(vector, TackleStrength);
+			DoChargedTackleAtVector(aimVector, TackleStrength);
 		}
 	}
 
@@ -364,18 +364,18 @@ public class ObjectTackleController : MonoBehaviour
 
 	public void DoChargedTackleAtVector(Vector2 v, float charge)
 	{
-		float num = Mathf.Atan2(v.x, v.y) * Mathf.Rad2Deg * -1f;
+		float tackleAngle = Mathf.Atan2(v.x, v.y) * Mathf.Rad2Deg * -1f;
 		TackleStrength = charge;
-		DoChargedTackle(num);
+		DoChargedTackle(tackleAngle);
 	}
 
 	private void DoChargedTackle(float theAngle)
 	{
 		// Turns the angle into a direction and scales it by strength to give the launch velocity
 		// on x/z.
-		Vector2 vector = Quaternion.Euler(0f, 0f, theAngle) * Vector2.up;
-		vector *= TackleStrength;
-		StartTackle(new Vector3(vector.x, 0f, vector.y));
+		Vector2 launch = Quaternion.Euler(0f, 0f, theAngle) * Vector2.up;
+		launch *= TackleStrength;
+		StartTackle(new Vector3(launch.x, 0f, launch.y));
 	}
 
 	public void StartTackle(Vector3 dir)
@@ -393,8 +393,8 @@ public class ObjectTackleController : MonoBehaviour
 				tackleRainFX.SetActive(true);
 			}
 			// Points the trail sprite along the slide. The 90 on x lays it flat on the pitch.
-			float value = Mathf.Atan2(dir.x, dir.z) * Mathf.Rad2Deg * -1f;
-			currentClippedTackleSprite = Instantiate(clippedTackleFXprefab, transform.position, Quaternion.Euler(new Vector3(90f, 0f, value + 90f)));
+			float slideAngle = Mathf.Atan2(dir.x, dir.z) * Mathf.Rad2Deg * -1f;
+			currentClippedTackleSprite = Instantiate(clippedTackleFXprefab, transform.position, Quaternion.Euler(new Vector3(90f, 0f, slideAngle + 90f)));
 			controller.MoveVector = new Vector2(dir.x, dir.z);
 			controller.SetObjectState(ObjectState.Tackling);
 			controller.LookAt(controller.mother.ball.ourTransform.position);
@@ -455,7 +455,7 @@ public class ObjectTackleController : MonoBehaviour
 	{
 		// The ball leaves at a quarter of the tackler's velocity times 1.8, which is 0.45 of it.
 		// The integer Random.Range gives 5 or 6 for the second argument.
-		Vector3 vector = controller.ourRigidbody.velocity / 4f;
+		Vector3 releaseVelocity = controller.ourRigidbody.velocity / 4f;
 		if (b.ourOwner != null)
 		{
 			// Confusion lasts 2.5 s and only applies to a living owner. The owner also loses the
@@ -484,6 +484,6 @@ public class ObjectTackleController : MonoBehaviour
 			// collect the ball it just kicked.
 			controller.ballManager.CanOwnBall = false;
 		}
-		b.Kick(new Vector2(vector.x, vector.z) * 1.8f, Random.Range(5, 7), b.ourTransform.position, tempPreventCollection: false);
+		b.Kick(new Vector2(releaseVelocity.x, releaseVelocity.z) * 1.8f, Random.Range(5, 7), b.ourTransform.position, tempPreventCollection: false);
 	}
 }
