@@ -185,8 +185,7 @@ public class ObjectTackleController : MonoBehaviour
 			// slides run longer. The tackle ends once speed is 1 or less.
 			float slideDecay = ((!controller.mother.weatherManager.IsRaining()) ? 3f : 1.5f);
 			controller.ourRigidbody.velocity = Vector3.Lerp(controller.ourRigidbody.velocity, Vector3.zero, slideDecay * Time.deltaTime);
-			Vector3 velocity = controller.ourRigidbody.velocity;
-			if (velocity.magnitude <= 1f)
+			if (controller.ourRigidbody.velocity.magnitude <= 1f)
 			{
 				EndTackle();
 			}
@@ -196,7 +195,7 @@ public class ObjectTackleController : MonoBehaviour
 				Collider[] colliders = sensor.collidersInTrigger.ToArray();
 				foreach (Collider collider in colliders)
 				{
-					if (!(collider.gameObject.layer == LayerMask.NameToLayer("Ball")))
+					if (collider.gameObject.layer != LayerMask.NameToLayer("Ball"))
 					{
 						continue;
 					}
@@ -226,7 +225,7 @@ public class ObjectTackleController : MonoBehaviour
 						// above 40 and a random roll falls under that team's GoalieIneptitude.
 						if (ball.ourOwner.ourPlayerType == PlayerType.Goalie)
 						{
-							if (ball.ourOwner.ourPlayerType != PlayerType.Goalie || !(controller.ourRigidbody.velocity.magnitude > 40f) || !(Random.value < controller.mother.teamManager.teams[ball.ourOwner.ourTeam].ourTeamProfile.GetAIValue("GoalieIneptitude")))
+							if (!(controller.ourRigidbody.velocity.magnitude > 40f) || !(Random.value < controller.mother.teamManager.teams[ball.ourOwner.ourTeam].ourTeamProfile.GetAIValue("GoalieIneptitude")))
 							{
 								continue;
 							}
@@ -266,7 +265,7 @@ public class ObjectTackleController : MonoBehaviour
 				}
 			}
 		}
-		if (skidMark.enableEmission && (controller.GetObjectState() == ObjectState.Idle || controller.GetObjectState() == ObjectState.Idle))
+		if (skidMark.enableEmission && controller.GetObjectState() == ObjectState.Idle)
 		{
 			skidMark.enableEmission = false;
 		}
@@ -276,7 +275,7 @@ public class ObjectTackleController : MonoBehaviour
 	{
 		// Skipped for the player's team while its controlled player exists, is alive and is not
 		// confused.
-		if (controller.ourTeam != controller.mother.teamManager.playerTeam || !(controller.mother.teamManager.currentControlledPlayer != null) || controller.mother.teamManager.currentControlledPlayer.ourHealth.healthState != HealthState.Alive || controller.mother.teamManager.currentControlledPlayer.confusion.confusionState != ConfusionState.None)
+		if (controller.ourTeam != controller.mother.teamManager.playerTeam || controller.mother.teamManager.currentControlledPlayer == null || controller.mother.teamManager.currentControlledPlayer.ourHealth.healthState != HealthState.Alive || controller.mother.teamManager.currentControlledPlayer.confusion.confusionState != ConfusionState.None)
 		{
 			// Aims 3 units ahead of a carried ball, along its owner's direction of travel.
 			Vector3 leadOffset = Vector3.zero;
