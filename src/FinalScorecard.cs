@@ -127,7 +127,7 @@ public class FinalScorecard : MonoBehaviour
             wldState = 0;
         }
         
-        if ((int)mother.GetGameMode() == (int)GameMode.Normal)
+        if (mother.GetGameMode() == GameMode.Normal)
         {
             int prevGoals = 0;
             if (ES2.Exists("TeamProfiles.txt?tag=GoalsToSpend"))
@@ -141,7 +141,7 @@ public class FinalScorecard : MonoBehaviour
         }
 
         //Save persistent stats
-        if ((int)mother.GetGameMode() == (int)GameMode.Normal)
+        if (mother.GetGameMode() == GameMode.Normal)
         {
             SaveOutData(Score1, "LifetimeGoals");
             SaveOutData(Score2, "LifetimeGoalsAgainst");
@@ -256,7 +256,7 @@ public class FinalScorecard : MonoBehaviour
         ourCanvasGroup.blocksRaycasts = on ? true : false;
 
         //Simulate the other league games
-        if (on && (int)mother.GetGameMode() == (int)GameMode.Normal)
+        if (on && mother.GetGameMode() == GameMode.Normal)
         {
             mother.theLeagues.EveryoneElsePretendToPlayFootball();
         }
@@ -295,7 +295,7 @@ public class FinalScorecard : MonoBehaviour
 
         bool hasCutscene = false;
 
-        if ((int)mother.GetGameMode() == (int)GameMode.Normal)
+        if (mother.GetGameMode() == GameMode.Normal)
         {
             //decide if we need a cutscene
             int bestPosition = ES2.Load<int>("SaveData.txt?tag=BestPosInLeague");
