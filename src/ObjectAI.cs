@@ -57,12 +57,12 @@ public class ObjectAI : MonoBehaviour
 		nextPositionUpdate = 0.0f;
 		
 		if (LabelCurrentState) {
-			ourLabel = Instantiate(pfbLabel) as GameObject;
+			ourLabel = Instantiate(pfbLabel);
 			ourLabel.transform.parent = transform;
 			ourLabel.transform.localPosition = new Vector3(2, 0, 0);
 			ourLabel.GetComponent<TextMesh>().text = currentStateName;
 			
-			ourLog = Instantiate(pfbLabel) as GameObject;
+			ourLog = Instantiate(pfbLabel);
 			ourLog.transform.parent = transform;
 			ourLog.transform.localPosition = new Vector3(2, 0, -1);
 			ourLog.GetComponent<TextMesh>().text = log;

@@ -74,7 +74,7 @@ public class Shop : MonoBehaviour
 		{
 			// Each item is spawned with a 90 degree x rotation, then parented and rescaled to 1 so
 			// it keeps its size under the holder.
-			ShopItem newSI = Instantiate(shopItemPrefab,shopHolder.position,Quaternion.Euler(new Vector3(90,0,0))) as ShopItem;
+			ShopItem newSI = Instantiate(shopItemPrefab,shopHolder.position,Quaternion.Euler(new Vector3(90,0,0)));
 			newSI.transform.SetParent(shopHolder);
 			newSI.transform.localScale = Vector3.one;
 			shopItems.Add(newSI);

@@ -69,15 +69,15 @@ public class SlowPatch : MonoBehaviour
                 switch(ourType)
                 {
                     case SlowPatchType.Mud:
-                        go = Instantiate(mudSplash, b.ourTransform.position, Quaternion.identity) as GameObject;
+                        go = Instantiate(mudSplash, b.ourTransform.position, Quaternion.identity);
                         go.transform.rotation = Quaternion.Euler(new Vector3(90f, 0f, 0f));
                         break;
                     case SlowPatchType.Snow:
-                        go = Instantiate(snowSplash, b.ourTransform.position, Quaternion.identity) as GameObject;
+                        go = Instantiate(snowSplash, b.ourTransform.position, Quaternion.identity);
                         go.transform.rotation = Quaternion.Euler(new Vector3(90f, 0f, 0f));
                         break;
                     case SlowPatchType.Rain:
-                        go = Instantiate(rainSplash, b.ourTransform.position, Quaternion.identity) as GameObject;
+                        go = Instantiate(rainSplash, b.ourTransform.position, Quaternion.identity);
                         go.transform.rotation = Quaternion.Euler(new Vector3(90f, 0f, 0f));
                         break;
                 }

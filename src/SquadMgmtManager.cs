@@ -88,7 +88,7 @@ public class SquadMgmtManager : MonoBehaviour
 		// no token.
 		for(int i = 0; i  < mother.teamManager.playersPerTeam-1; i++)
 		{
-			DraggableObject newDoo = Instantiate(draggablePrefab,transform.position,Quaternion.identity) as DraggableObject;
+			DraggableObject newDoo = Instantiate(draggablePrefab,transform.position,Quaternion.identity);
 			
 			newDoo.transform.SetParent(pitchDiagram);
 			

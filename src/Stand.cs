@@ -42,7 +42,7 @@ public class Stand : MonoBehaviour {
             {
                 // Spreads the slots evenly over a full circle, e.g. 200 slots gives about 1.8
                 // degrees each.
-                float inter = ((float)i) * Mathf.PI * 2f / ((float)amount);
+                float inter = i * Mathf.PI * 2f / amount;
                 Vector3 spawnpos = new Vector3(Mathf.Cos(inter), 0f, Mathf.Sin(inter)) * ((mother.pitchManager.PitchDiameter + standDist + (height * s)) / 2f);
 
                 float allowanceX = 25;
@@ -60,7 +60,7 @@ public class Stand : MonoBehaviour {
 
                         // Up to 0.6 units of random jitter on x and z avoids a perfectly regular
                         // grid look.
-                        Spectator newSpectator = (Spectator)Instantiate(spectatorPrefab, transform.position + spawnpos + new Vector3(Random.Range(-alter, alter), 0f, Random.Range(-alter, alter)), Quaternion.identity);
+                        Spectator newSpectator = Instantiate(spectatorPrefab, transform.position + spawnpos + new Vector3(Random.Range(-alter, alter), 0f, Random.Range(-alter, alter)), Quaternion.identity);
                         newSpectator.Setup(mother);
                         newSpectator.transform.SetParent(transform);
 
