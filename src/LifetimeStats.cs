@@ -55,7 +55,7 @@ public class LifetimeStats : MonoBehaviour {
 		int totalPenalties = ES2.Load<int> ("TeamProfiles.txt?tag=LifetimePenalties") + ES2.Load<int> ("TeamProfiles.txt?tag=LifetimePenaltiesAgainst");
 		// Penalties are guarded against zero totals, leaving the pie at 0.
 		if (totalPenalties != 0) {
-			penalties = (float)ES2.Load<int> ("TeamProfiles.txt?tag=LifetimePenalties") / (float)(ES2.Load<int> ("TeamProfiles.txt?tag=LifetimePenalties") + ES2.Load<int> ("TeamProfiles.txt?tag=LifetimePenaltiesAgainst"));
+			penalties = (float)ES2.Load<int> ("TeamProfiles.txt?tag=LifetimePenalties") / (float)totalPenalties;
 		}
 
 		if (ES2.Exists ("SaveData.txt?tag=Romance")) {
